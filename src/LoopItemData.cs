@@ -1,0 +1,6 @@
+/// <summary>
+/// Has no members and is used only as a type.
+/// </summary>
+public class LoopItemData
+{
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds only showTime, which can be edited in the Inspector.
+/// </summary>
+public class Tips
+    : MonoBehaviour
+{
+    public float showTime;
+}
