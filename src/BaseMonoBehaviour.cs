@@ -211,10 +211,18 @@ public class BaseMonoBehaviour : MonoBehaviour
 	
 	public static void NotificationMessage (string message, DateTime newDate, bool isRepeatDay)
 	{
+		UnityEngine.iOS.LocalNotification notification = new UnityEngine.iOS.LocalNotification ();
+		notification.alertBody = message;
+		notification.fireDate = newDate;
+		if (isRepeatDay) {
+			notification.repeatInterval = UnityEngine.iOS.CalendarUnit.Day;
+		}
+		UnityEngine.iOS.NotificationServices.ScheduleLocalNotification (notification);
 	}
 	
 	public static void CleanNotification ()
 	{
+		UnityEngine.iOS.NotificationServices.CancelAllLocalNotifications ();
 	}
 	#endregion
 	

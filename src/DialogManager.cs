@@ -6,6 +6,13 @@ using UnityEngine;
 /// </summary>
 public class DialogManager : UnitySingleton<DialogManager>
 {
+	/// <summary>
+	/// Dialog types for show: YESNO has ok and cancel.
+	/// </summary>
+	public class DialogCount
+	{
+		public const short YESNO = 0;
+	}
     public UIButton okBtn;
 	public UIButton cancelBtn;
     public UIButton yesBtn;

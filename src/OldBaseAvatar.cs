@@ -141,6 +141,7 @@ public class OldBaseAvatar : BaseMonoBehaviour
 			picStr = "11000001";
 		}
 		picName = picStr;
+		texture2d = Resources.Load<Texture2D>(picStr);
 		if(texture2d == null){
 			Debug.Log("Texture2d Role error:" + picName);
 			return;

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// The small count badge of a tab.
+/// </summary>
+public class TipSign : MonoBehaviour {
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// A castle tile.
+/// </summary>
+public class WorldWarCastlePanel : WorldWarOtherPanel {
+}

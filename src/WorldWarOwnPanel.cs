@@ -1,0 +1,5 @@
+/// <summary>
+/// A tile the player holds.
+/// </summary>
+public class WorldWarOwnPanel : WorldWarOtherPanel {
+}
