@@ -167,14 +167,15 @@ public class RecuitPanel : BaseMonoBehaviour
 
 		private scout_info getNextScout ()
 		{
-				// Returns the first Hashtable value with a higher unlock_level. Hashtable order is
-				// not defined, so this is not always the next tier up.
+				// Returns the tier with the lowest unlock_level above the current one, whatever order
+				// the Hashtable gives, so no tier is skipped.
+				scout_info next = null;
 				foreach (scout_info info in ScoutInfo.Values) {
-						if (currentScout.unlock_level < info.unlock_level) {
-								return info;
+						if (currentScout.unlock_level < info.unlock_level && (next == null || info.unlock_level < next.unlock_level)) {
+								next = info;
 						}
 				}
-				return null;
+				return next;
 		}
 
 		private scout_info getFrontScout ()

@@ -123,7 +123,6 @@ public class SettingPanel : BaseMonoBehaviour
 	private void onSceenChange ()
 	{
 		int value = screenBtn.value?1:0;
-		SoundManager.MuteSFX (!(value == 1));
 		if (value == 1) {
 			main.adventrue.closeScreen ();
 		} else {

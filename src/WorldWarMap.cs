@@ -447,9 +447,6 @@ public class WorldWarMap : BaseMonoBehaviour
 
             int end_time = info.start_time + info.run_time;
             int Rendtime = end_time - Data.role.local_time;
-            // Distance is measured in world space between the first and last point.
-            float dis = Vector3.Distance(pList[0], pList[pList.Count - 1]);
-
             // A route whose end time has already passed is treated as finished, so the troop tween
             // gets zero duration.
             if (Rendtime < 0)
@@ -457,11 +454,11 @@ public class WorldWarMap : BaseMonoBehaviour
                 Rendtime = 0;
             }
 
-            // Fraction of the march already done. Example: run 60 with 30 left gives 1 - 30/60 =
-            // 0.5.
+            // Fraction of the march already done, which places the troop that far along the line.
+            // Example: run 60 with 30 left gives 1 - 30/60 = 0.5, halfway.
             float speed = 1f - (float)Rendtime / (float)info.run_time;
 
-            Vector3 idlePos = Vector3.Lerp(pList[0], pList[pList.Count - 1], dis * speed);
+            Vector3 idlePos = Vector3.Lerp(pList[0], pList[pList.Count - 1], speed);
 
             BaseAvatar vat = createArmy(idlePos);
             vat.show("saber");

@@ -33,7 +33,7 @@ public class WorldWarRankPanel : BaseMonoBehaviour {
 
     bool initAwake;
     /// <summary>
-    /// initAwake is never set to true here, so each show() call repeats these lookups.
+    /// Guarded so that show() can run this early without binding twice.
     /// </summary>
     void Awake() {
         if (initAwake) return;
@@ -63,10 +63,15 @@ public class WorldWarRankPanel : BaseMonoBehaviour {
         // Index i holds the marker for tab i+1. show(type) depends on this order through
         // selectList[type-1].
         selectList = new List<GameObject>() { selectSign1, selectSign2, selectSign3, selectSign4 };
+        UIEventListener.Get(closeBtn).onClick = OnClick;
+        UIEventListener.Get(bottomItem1).onClick = OnClick;
+        UIEventListener.Get(bottomItem2).onClick = OnClick;
+        UIEventListener.Get(bottomItem3).onClick = OnClick;
+        UIEventListener.Get(bottomItem4).onClick = OnClick;
+        initAwake = true;
     }
     /// <summary>
-    /// No listener is bound to OnClick in this class, so the tabs and close button reach it only if
-    /// it is wired from outside.
+    /// Bound in Awake to the close button and the four tabs.
     /// </summary>
     void OnClick(GameObject go)  {
         SoundUtils.PlaySFX(SoundUtils.effect.click);

@@ -38,11 +38,11 @@ public class WorldWarRecallPanel : BaseMonoBehaviour {
         numTxt1 = transform.FindChild("slider/numTxt1").GetComponent<UILabel>();
         numTxt2 = transform.FindChild("slider/numTxt2").GetComponent<UILabel>();
 
-        // Only close, ok and cancel get listeners here. The sub and add branches below run only if
-        // those buttons are wired from somewhere else.
         UIEventListener.Get(closeBtn).onClick = onMouseClick;
         UIEventListener.Get(okBtn).onClick = onMouseClick;
         UIEventListener.Get(cancelBtn).onClick = onMouseClick;
+        UIEventListener.Get(subBtn).onClick = onMouseClick;
+        UIEventListener.Get(addBtn).onClick = onMouseClick;
     }
     private void onMouseClick(GameObject go) {
         SoundUtils.PlaySFX(SoundUtils.effect.click);
