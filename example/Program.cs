@@ -19,6 +19,12 @@ public static class Shell
 		GlobalTools.GameIP = "127.0.0.1";
 		GlobalTools.GamePort = 3010;
 		PomeloClient.RequestSent += (route, json) => Console.WriteLine("-> " + route + " " + json);
+		LoadIndex();
+	}
+
+	/// <summary>The Index scene: UI Root with its camera and IndexMain.</summary>
+	public static void LoadIndex()
+	{
 		root = new GameObject("UI Root");
 		root.AddComponent<UIRoot>();
 		GameObject camera = new GameObject("Camera");

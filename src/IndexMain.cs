@@ -37,6 +37,12 @@ public class IndexMain : BaseMonoBehaviour {
 		}
 	}
 
+	void OnDestroy(){
+		if(Socket){
+			Socket.removeCallBack(CMD.Role_info, onRoleInfo);
+		}
+	}
+
 	private void onRoleInfo(JsonData msg){
 		Data.role.initData(msg["data"]);
 		guide.checkShow("level" + Data.role.level);
