@@ -785,12 +785,6 @@ public class WorldWarMap : BaseMonoBehaviour
         int dy = Mathf.RoundToInt(d.y / gapHeight);
         Data.worldWar.x += dx;
         Data.worldWar.y -= dy;
-        middelTran = floorList[(wHalf + nowX) + "|" + (hHalf + nowY)];
-
-        if (dx != 0 || dy != 0)
-        {
-            checkMapStatic();
-        }
 
         //x
         for (int k = 0; k < Mathf.Abs(dx); k++)
@@ -866,6 +860,13 @@ public class WorldWarMap : BaseMonoBehaviour
         {
             initPos.y += dy * gapHeight;
             nowY += dy;
+        }
+        // The centre is read once the window has moved, so it is the tile now in the middle.
+        middelTran = floorList[(wHalf + nowX) + "|" + (hHalf + nowY)];
+
+        if (dx != 0 || dy != 0)
+        {
+            checkMapStatic();
         }
     }
 
