@@ -25,6 +25,7 @@ public static class Shell
 	/// <summary>The Index scene: UI Root with its camera and IndexMain.</summary>
 	public static void LoadIndex()
 	{
+		SceneManager.LoadScene(GlobalTools.IndexStage);
 		root = new GameObject("UI Root");
 		root.AddComponent<UIRoot>();
 		GameObject camera = new GameObject("Camera");

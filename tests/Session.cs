@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -59,7 +58,6 @@ static class Session
 	/// <summary>A new start of the Index scene, as after the login stage.</summary>
 	public static void Restart()
 	{
-		SceneManager.LoadScene(GlobalTools.IndexStage);
 		// The managers under UI Root go with the scene; their cached references must go too.
 		foreach (string field in new[] { "_dialog", "_diamondDialog", "_tip" })
 			typeof(BaseMonoBehaviour).GetField(field, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);

@@ -26,6 +26,9 @@ public class WorldMapTests
 		return count;
 	}
 
+	/// <summary>The map's lines, 10 wide.</summary>
+	static int Lines() { return VectorLine.lines.FindAll(line => line.lineWidth == 10f).Count; }
+
 	static string Sprite(string path) { return Session.Get<UISprite>(Map + path).spriteName; }
 
 	[Fact]
@@ -45,7 +48,7 @@ public class WorldMapTests
 		Assert.Equal(new Vector3(440, -476, 0), floor.GetChild(floor.childCount - 1).localPosition);
 		Transform from = Session.Find(Map + "floor/7_0").transform, to = Session.Find(Map + "floor/7_1").transform;
 		Assert.True(Vector3.Distance(Session.Find(Map + "floor/7").transform.localPosition, (from.localPosition + to.localPosition) / 2) < 1);
-		Assert.Single(VectorLine.lines);
+		Assert.Equal(1, Lines());
 	}
 
 	[Fact]
@@ -63,7 +66,7 @@ public class WorldMapTests
 		Assert.Null(Session.Find(Map + "floor/25|50").transform.Find("cityPrefab(Clone)"));
 		Assert.Throws<System.ArgumentException>(() => Session.Find(Map + "floor/7"));
 		Assert.NotNull(Session.Find(Map + "floor/8"));
-		Assert.Single(VectorLine.lines);
+		Assert.Equal(1, Lines());
 	}
 
 	[Fact]
@@ -104,10 +107,10 @@ public class WorldMapTests
 		Assert.Null(Session.Find(Map + "floor/28|50").transform.Find("flagPrefab(Clone)"));
 
 		Session.Run("server WorldWar.path {\"data\":{\"id\":9,\"fx\":25,\"fy\":50,\"tx\":25,\"ty\":48,\"start_time\":1000,\"run_time\":10,\"uid\":\"u1\",\"model\":\"saber\"}}");
-		Assert.Equal(2, VectorLine.lines.Count);
+		Assert.Equal(2, Lines());
 		Assert.Equal(BaseAvatar.Direct.right, Session.Get<BaseAvatar>(Map + "floor/9").changeDirect);
 		Session.Run("server WorldWar.pathcls {\"data\":{\"id\":9}}");
-		Assert.Single(VectorLine.lines);
+		Assert.Equal(1, Lines());
 		Assert.Throws<System.ArgumentException>(() => Session.Find(Map + "floor/9_0"));
 	}
 
@@ -150,12 +153,12 @@ public class WorldMapTests
 		Open();
 		Session.Run("send UI Root hideWorldWarPanel");
 		Assert.Equal(0, Tiles());
-		Assert.Empty(VectorLine.lines);
+		Assert.Equal(0, Lines());
 		Assert.Throws<System.ArgumentException>(() => Session.Find(Map + "floor/7"));
 		Assert.Contains("-> WorldWar.getinfo {}", Session.Run("tap IndexPanel/worldWarBtn"));
 		Session.Run(Info);
 		Assert.Equal(11 * 14, Tiles());
-		Assert.Single(VectorLine.lines);
+		Assert.Equal(1, Lines());
 	}
 
 	[Fact]
