@@ -21,8 +21,6 @@ public abstract class UITweener : MonoBehaviour
 	float mFactor;
 	int mDirection = 1;
 
-	public float tweenFactor { get { return mFactor; } }
-
 	void Update()
 	{
 		if (!mStarted)
@@ -142,9 +140,7 @@ public class UISpriteAnimation : MonoBehaviour
 	float mDelta;
 	bool mActive = true;
 
-	public bool isPlaying { get { return mActive; } }
 	public void Play() { mActive = true; }
-	public void Pause() { mActive = false; }
 	public void ResetToBeginning()
 	{
 		mActive = true;

@@ -179,13 +179,9 @@ public class UICamera : MonoBehaviour
 public class UIEventListener : MonoBehaviour
 {
 	public delegate void VoidDelegate(GameObject go);
-	public delegate void BoolDelegate(GameObject go, bool state);
-	public delegate void VectorDelegate(GameObject go, Vector2 delta);
 	public static UIEventListener current;
 	public VoidDelegate onClick;
-	public BoolDelegate onPress;
 	public VoidDelegate onDragStart;
-	public VectorDelegate onDrag;
 	public VoidDelegate onDragEnd;
 
 	public static UIEventListener Get(GameObject go)
@@ -193,9 +189,7 @@ public class UIEventListener : MonoBehaviour
 		return go.GetComponent<UIEventListener>() ?? go.AddComponent<UIEventListener>();
 	}
 	void OnClick() { current = this; if (onClick != null) onClick(gameObject); current = null; }
-	void OnPress(bool isPressed) { current = this; if (onPress != null) onPress(gameObject, isPressed); current = null; }
 	void OnDragStart() { current = this; if (onDragStart != null) onDragStart(gameObject); current = null; }
-	void OnDrag(Vector2 delta) { current = this; if (onDrag != null) onDrag(gameObject, delta); current = null; }
 	void OnDragEnd() { current = this; if (onDragEnd != null) onDragEnd(gameObject); current = null; }
 }
 

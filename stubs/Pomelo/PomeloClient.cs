@@ -12,14 +12,10 @@ namespace Pomelo.DotNetClient
 		public static event Action<string, string> RequestSent;
 
 		Action<string, string> onMessage;
-		public string host { get; private set; }
-		public int port { get; private set; }
 		public bool connected { get { return clients.Contains(this); } }
 
 		public void connect(string host, int port, Action<string, string> onMessage, Action<bool> callback)
 		{
-			this.host = host;
-			this.port = port;
 			this.onMessage = onMessage;
 			if (!clients.Contains(this)) clients.Add(this);
 			if (callback != null) callback(true);

@@ -10,7 +10,7 @@ public static class SoundManager
 
 	public static void MuteMusic(bool mute) { musicMuted = mute; Debug.Log("[Sound] music muted: " + mute); }
 	public static void MuteSFX(bool mute) { sfxMuted = mute; Debug.Log("[Sound] effects muted: " + mute); }
-	public static void SetVolumeMusic(float volume) { musicVolume = volume; }
+	public static void SetVolumeMusic(float volume) { musicVolume = volume; Debug.Log("[Sound] music volume: " + volume); }
 	public static void PlaySFX(string clipName)
 	{
 		if (!sfxMuted) Debug.Log("[Sound] " + clipName);

@@ -171,7 +171,6 @@ namespace UnityEngine
 		public Vector3 localScale { get; set; } = Vector3.one;
 
 		public Transform parent { get { return m_parent; } set { SetParent(value, true); } }
-		public Transform root { get { return m_parent is null ? this : m_parent.root; } }
 		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 
@@ -194,10 +193,6 @@ namespace UnityEngine
 		{
 			get { return m_parent is null ? localPosition : m_parent.TransformPoint(localPosition); }
 			set { localPosition = m_parent is null ? value : m_parent.InverseTransformPoint(value); }
-		}
-		public Quaternion rotation
-		{
-			get { return m_parent is null ? localRotation : m_parent.rotation * localRotation; }
 		}
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -273,7 +268,6 @@ namespace UnityEngine
 		}
 		public void CancelInvoke() { Engine.invokes.RemoveAll(p => p.target == this); }
 		public void CancelInvoke(string methodName) { Engine.invokes.RemoveAll(p => p.target == this && p.method == methodName); }
-		public bool IsInvoking(string methodName) { return Engine.invokes.Exists(p => p.target == this && p.method == methodName); }
 		public static void print(object message) { Debug.Log(message); }
 	}
 

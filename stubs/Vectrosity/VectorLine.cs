@@ -12,7 +12,7 @@ namespace Vectrosity
 		static Canvas m_canvas;
 		/// <summary>Stand-in only: the lines made and not destroyed.</summary>
 		public static readonly List<VectorLine> lines = new List<VectorLine>();
-		public static Camera camera3D { get; private set; }
+		static Camera camera3D;
 
 		public string name;
 		public List<Vector3> points3;
