@@ -88,10 +88,12 @@ public static class Shell
 	/// <summary>An object by its path from a root, or from UI Root; inactive ones too.</summary>
 	public static GameObject Find(string path)
 	{
-		GameObject go = Lookup(path) ?? Lookup("UI Root/" + path);
+		GameObject go = Resolve(path);
 		if (go == null) throw new ArgumentException("no object " + path);
 		return go;
 	}
+
+	static GameObject Resolve(string path) { return Lookup(path) ?? Lookup("UI Root/" + path); }
 
 	static GameObject Lookup(string path)
 	{
@@ -111,8 +113,7 @@ public static class Shell
 	{
 		for (next = words.Length; next > 1; next--)
 		{
-			string path = string.Join(" ", words, 1, next - 1);
-			GameObject go = Lookup(path) ?? Lookup("UI Root/" + path);
+			GameObject go = Resolve(string.Join(" ", words, 1, next - 1));
 			if (go != null) return go;
 		}
 		throw new ArgumentException("no object in " + string.Join(" ", words));

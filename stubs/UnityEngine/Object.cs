@@ -277,7 +277,7 @@ namespace UnityEngine
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Pending> invokes = new List<Pending>();
 		internal static bool buildingAsset;
-		static Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+		static Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
 
 		internal class Pending
 		{
@@ -292,7 +292,7 @@ namespace UnityEngine
 
 		internal static MethodInfo FindMethod(Type type, string name, bool withArg)
 		{
-			string key = type.FullName + ":" + name + ":" + withArg;
+			var key = (type, name, withArg);
 			MethodInfo found;
 			if (methods.TryGetValue(key, out found)) return found;
 			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
@@ -367,21 +367,15 @@ namespace UnityEngine
 		internal static Dictionary<Object, Object> Clone(GameObject original)
 		{
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>();
-			bool wasBuilding = buildingAsset;
 			buildingAsset = true;
 			GameObject root = CloneTree(original, null, map);
-			buildingAsset = wasBuilding;
+			buildingAsset = false;
 			root.name = original.name + "(Clone)";
 			foreach (KeyValuePair<Object, Object> pair in map)
 				if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
-			if (!wasBuilding)
-			{
-				foreach (Object o in map.Values)
-				{
-					if (o is GameObject g) { g.isAsset = false; objects.Add(g); }
-				}
-				Refresh(root);
-			}
+			foreach (Object o in map.Values)
+				if (o is GameObject g) { g.isAsset = false; objects.Add(g); }
+			Refresh(root);
 			return map;
 		}
 
