@@ -124,22 +124,24 @@ public class RecruitTests
 		Session.Home("open panles/RecuitShowPanel");
 		RecuitShowPanel panel = Session.Get<RecuitShowPanel>("RecuitShowPanel");
 		int ended = 0;
+		Session.Do(() => panel.show(JsonMapper.ToObject("{\"11000001\":1,\"11000002\":0,\"11000003\":1}"), () => ended++));
+		Transform grid = Session.Find("RecuitShowPanel/grid").transform;
+		Session.Run("wait 0.5");
+		Assert.Equal(new[] { true, false, false }, new[] { grid.GetChild(0).Find("pan").gameObject.activeSelf, grid.GetChild(2).Find("pan").gameObject.activeSelf, grid.GetChild(2).Find("newSign").gameObject.activeSelf });
+		Session.Run("tap RecuitShowPanel/black");
+		Assert.Equal(new[] { 3, 1 }, new[] { grid.childCount, ended });
+		RecuitShowHeroItem soldier = grid.GetChild(0).GetComponent<RecuitShowHeroItem>();
+		Assert.False(soldier.ring.gameObject.activeSelf || soldier.heroRing.gameObject.activeSelf);
+		Assert.Equal("[00e4ff]弓手[-]", grid.GetChild(2).GetComponent<RecuitShowHeroItem>().heroName.text);
+		Session.Run("tap RecuitShowPanel/black", "tap RecuitShowPanel/black");
+		Assert.False(Session.Shown("RecuitShowPanel"));
+		Assert.Equal(2, ended);
+
 		Session.Do(() => panel.show(JsonMapper.ToObject("{\"11000007\":0}"), () => ended++));
 		Assert.True(Session.Shown("RecuitShowPanel/superLight"));
 		Session.Run("wait 3");
 		Assert.Equal(new[] { "[ffc926]龙骑士[-]", "为了荣耀!" }, new[] { Session.Text("RecuitShowPanel/hero/heroName"), Session.Text("RecuitShowPanel/hero/talkTxt") });
 		Assert.False(Session.Shown("RecuitShowPanel/superLight"));
-
-		Session.Do(() => panel.show(JsonMapper.ToObject("{\"11000001\":1,\"11000002\":0,\"11000003\":1}"), () => ended++));
-		Transform grid = Session.Find("RecuitShowPanel/grid").transform;
-		Session.Run("wait 0.5");
-		Assert.Equal(new[] { true, false }, new[] { grid.GetChild(0).Find("pan").gameObject.activeSelf, grid.GetChild(2).Find("pan").gameObject.activeSelf });
-		Session.Run("tap RecuitShowPanel/black");
-		Assert.Equal(new[] { 3, 1 }, new[] { grid.childCount, ended });
-		Assert.Equal("[00e4ff]弓手[-]", grid.GetChild(2).GetComponent<RecuitShowHeroItem>().heroName.text);
-		Session.Run("tap RecuitShowPanel/black", "tap RecuitShowPanel/black");
-		Assert.False(Session.Shown("RecuitShowPanel"));
-		Assert.Equal(2, ended);
 
 		Session.Do(() => { panel.gameObject.SetActive(true); panel.showSummonTxt(10, 3); });
 		Session.Run("wait 1");
