@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -11,8 +12,8 @@ public class ArmyTests
 	{
 		Session.Home("tap IndexPanel/worldWarBtn");
 		GameObject army = Session.Find("WorldWarPanel").transform.Find("WorldWarArmyPanel")?.gameObject;
-		if (army != null) army.SetActive(false);
-		return Session.Run("tap WorldWarPanel/menu/btnList/btn1", Troops, "tap " + Army + "ScrollView2/bottomGrid/bottomItem1");
+		if (army != null) Object.Destroy(army);
+		return Session.Run("tap WorldWarPanel/menu/btnList/btn1");
 	}
 
 	static int Rows(string list) { return Session.Find(Army + list).transform.childCount; }
@@ -20,7 +21,9 @@ public class ArmyTests
 	[Fact]
 	public void TroopReplyFillsTheTabsAndFinishRedrawsOnlyItsTab()
 	{
-		Assert.Contains("-> WorldWar.troop {}", Open());
+		Assert.Single(Regex.Matches(Open(), "-> WorldWar.troop"));
+		for (int i = 1; i <= 4; i++) Assert.False(Session.Shown(Army + "ScrollView2/bottomGrid/bottomItem" + i + "/selectSign"));
+		Session.Run(Troops);
 		Assert.Equal(new[] { true, false }, new[] { Session.Shown(Army + "recruitPanel"), Session.Shown(Army + "curePanel") });
 		Assert.Equal(2, Rows("recruitPanel/grid"));
 		Assert.True(Session.Shown(Army + "ScrollView2/bottomGrid/bottomItem1/selectSign"));
@@ -46,6 +49,7 @@ public class ArmyTests
 	public void SliderRowsStepByOnePercentOfTheirMaximum()
 	{
 		Open();
+		Session.Run(Troops);
 		string row = Army + "recruitPanel/grid/item(Clone)/sliderItem/";
 		Session.Run("tap " + row + "addBtn", "tap " + row + "addBtn", "tap " + row + "subBtn");
 		Assert.Equal(new[] { "5", "500" }, new[] { Session.Text(row + "numTxt1"), Session.Text(row + "numTxt2") });
@@ -59,6 +63,7 @@ public class ArmyTests
 	public void FireButtonAsksThenDismisses()
 	{
 		Open();
+		Session.Run(Troops);
 		string row = Army + "recruitPanel/grid/item(Clone)/";
 		Session.Run("tap " + row + "sliderItem/addBtn", "tap " + row + "fireBtn");
 		Assert.Equal("确定将 Lv1步兵: 5 解雇吗?", Session.Text("DialogManager/bg/context"));
@@ -70,8 +75,10 @@ public class ArmyTests
 	[Fact]
 	public void RankTabsMarkTheirSignAndCloseHides()
 	{
-		Session.Home("open panles/WorldWarRankPanel", "send WorldWarRankPanel show 2");
+		Session.Home("open panles/WorldWarRankPanel");
 		string tabs = "WorldWarRankPanel/ScrollView2/bottomGrid/";
+		for (int i = 1; i <= 4; i++) Assert.False(Session.Shown(tabs + "bottomItem" + i + "/selectSign"));
+		Session.Run("send WorldWarRankPanel show 2");
 		Assert.Equal(new[] { false, true }, new[] { Session.Shown(tabs + "bottomItem1/selectSign"), Session.Shown(tabs + "bottomItem2/selectSign") });
 		Session.Run("tap " + tabs + "bottomItem4");
 		Assert.Equal(new[] { false, true }, new[] { Session.Shown(tabs + "bottomItem2/selectSign"), Session.Shown(tabs + "bottomItem4/selectSign") });
