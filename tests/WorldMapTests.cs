@@ -135,8 +135,9 @@ public class WorldMapTests
 	{
 		Open();
 		Transform list = Session.Find("WorldWarPanel/orderTxtList").transform, arrow = Session.Find("WorldWarPanel/hideBtn1/arrow").transform;
+		Assert.Equal(-1f, arrow.localScale.x);
 		Session.Run("tap WorldWarPanel/hideBtn1", "wait 0.3");
-		Assert.Equal(-522f, list.localPosition.x);
+		Assert.Equal(new[] { -522f, 1f }, new[] { list.localPosition.x, arrow.localScale.x });
 		Session.Run("tap WorldWarPanel/hideBtn1", "wait 0.3");
 		Assert.Equal(new[] { 0f, -1f }, new[] { list.localPosition.x, arrow.localScale.x });
 		Session.Run("tap WorldWarPanel/menu/hideBtn2", "wait 0.3");
