@@ -49,13 +49,14 @@ public class IndexMain : BaseMonoBehaviour {
 	}
 
 	/// <summary>
-	/// Home: every feature panel is hidden and the home hero shows again.
+	/// Home: every feature panel is hidden and the home chat and hero show again.
 	/// </summary>
 	public void showIndexPanel(){
 		hide(settingPanel);
 		hide(recuitPanel);
 		hide(worldWarPanel);
 		indexPanel.gameObject.SetActive(true);
+		chatPanel.gameObject.SetActive(true);
 		indexPanel.hero.gameObject.SetActive(true);
 	}
 

@@ -39,6 +39,8 @@ public class GuideTests
 		Session.Home(Level1);
 		Assert.DoesNotContain("[Guide", Session.Run("tap GuideManager/skip"));
 		Assert.False(Session.Shown("GuideManager") || Guide.isGuide);
+		Session.Run("tap IndexPanel/recuitBtn", "tap RecuitPanel/returnBtn");
+		Assert.True(Session.Shown("IndexPanel/chatPanel"));
 	}
 
 	[Fact]
