@@ -106,9 +106,14 @@ public class WorldMapTests
 		Session.Run("server WorldWar.idle {\"data\":{\"x\":28,\"y\":50,\"num\":0}}");
 		Assert.Null(Session.Find(Map + "floor/28|50").transform.Find("flagPrefab(Clone)"));
 
-		Session.Run("server WorldWar.path {\"data\":{\"id\":9,\"fx\":25,\"fy\":50,\"tx\":25,\"ty\":48,\"start_time\":1000,\"run_time\":10,\"uid\":\"u1\",\"model\":\"saber\"}}");
+		Session.Run(Session.Role, "wait 30", "server WorldWar.path {\"data\":{\"id\":9,\"fx\":25,\"fy\":50,\"tx\":25,\"ty\":48,\"start_time\":1020,\"run_time\":20,\"uid\":\"u1\",\"model\":\"saber\"}}");
 		Assert.Equal(2, Lines());
 		Assert.Equal(BaseAvatar.Direct.right, Session.Get<BaseAvatar>(Map + "floor/9").changeDirect);
+		Vector3 from = Session.Find(Map + "floor/9_0").transform.localPosition, to = Session.Find(Map + "floor/9_1").transform.localPosition;
+		Transform troop = Session.Find(Map + "floor/9").transform;
+		Assert.True(Vector3.Distance((from + to) / 2, troop.localPosition) < 1);
+		Session.Run("wait 10");
+		Assert.True(Vector3.Distance(to, troop.localPosition) < 1);
 		Session.Run("server WorldWar.pathcls {\"data\":{\"id\":9}}");
 		Assert.Equal(1, Lines());
 		Assert.Throws<System.ArgumentException>(() => Session.Find(Map + "floor/9_0"));
