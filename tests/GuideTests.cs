@@ -90,7 +90,7 @@ public class GuideTests
 		Session.Home();
 		foreach (int id in new[] { 3, 4 })
 		{
-			Session.Do(() => Guide.showGuide(id));
+			Session.Run("send GuideManager showGuide " + id);
 			string movie = "GuideManager/movie" + (id - 2);
 			Assert.Equal(new Vector3(id == 3 ? -300 : 0, 0, 0), Session.Find(movie + "/actor").transform.localPosition, new VectorComparer());
 			Session.Run("wait 1");

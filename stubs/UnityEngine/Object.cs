@@ -246,7 +246,7 @@ namespace UnityEngine
 
 		internal void Call(string method, object arg = null)
 		{
-			MethodInfo m = Engine.FindMethod(GetType(), method, arg != null);
+			MethodInfo m = Engine.FindMethod(GetType(), method, arg?.GetType());
 			if (m == null) return;
 			try
 			{
@@ -277,7 +277,7 @@ namespace UnityEngine
 		internal static List<GameObject> objects = new List<GameObject>();
 		internal static List<Pending> invokes = new List<Pending>();
 		internal static bool buildingAsset;
-		static Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
+		static Dictionary<(Type, string, Type), MethodInfo> methods = new Dictionary<(Type, string, Type), MethodInfo>();
 
 		internal class Pending
 		{
@@ -290,9 +290,9 @@ namespace UnityEngine
 
 		internal static GameObject[] Objects() { return objects.ToArray(); }
 
-		internal static MethodInfo FindMethod(Type type, string name, bool withArg)
+		internal static MethodInfo FindMethod(Type type, string name, Type argType)
 		{
-			var key = (type, name, withArg);
+			var key = (type, name, argType);
 			MethodInfo found;
 			if (methods.TryGetValue(key, out found)) return found;
 			const BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
@@ -300,8 +300,9 @@ namespace UnityEngine
 			{
 				foreach (MethodInfo m in t.GetMethods(flags))
 				{
-					int n = m.GetParameters().Length;
-					if (m.Name == name && (n == 0 || (withArg && n == 1)) && !m.IsGenericMethod)
+					ParameterInfo[] parameters = m.GetParameters();
+					int n = parameters.Length;
+					if (m.Name == name && (n == 0 || (n == 1 && argType != null && parameters[0].ParameterType.IsAssignableFrom(argType))) && !m.IsGenericMethod)
 					{
 						if (found == null || n == 1) found = m;
 					}
