@@ -1,4 +1,6 @@
+using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using LitJson;
 using UnityEngine;
 using Xunit;
@@ -42,14 +44,27 @@ public class RecruitTests
 	[Fact]
 	public void ArrowsBrowseTheTiersInOrder()
 	{
-		Open(0, Session.Role.Replace("\"level\":6", "\"level\":7"));
-		Session.Run("tap RecuitPanel/RightBtn");
-		Assert.Equal("精英招募", Session.Text("RecuitPanel/recuiteTypeTxt"));
-		Session.Run("tap RecuitPanel/RightBtn");
-		Assert.Equal("精英招募", Session.Text("RecuitPanel/recuiteTypeTxt"));
-		Assert.Equal("领主等级达到10级开启", Session.Text("TipsManager/label"));
-		Session.Run("tap RecuitPanel/leftBtn");
-		Assert.Equal("普通招募", Session.Text("RecuitPanel/recuiteTypeTxt"));
+		// The table gives its rows highest tier first, an order in which the first higher tier
+		// found is not the next one.
+		Hashtable table = CacheData.Instance.ScoutInfo, rows = (Hashtable)table.Clone();
+		object[] keys = table.Keys.Cast<object>().ToArray();
+		scout_info[] tiers = table.Values.Cast<scout_info>().OrderByDescending(tier => tier.unlock_level).ToArray();
+		for (int i = 0; i < keys.Length; i++) table[keys[i]] = tiers[i];
+		try
+		{
+			Open(0, Session.Role.Replace("\"level\":6", "\"level\":7"));
+			Session.Run("tap RecuitPanel/RightBtn");
+			Assert.Equal("精英招募", Session.Text("RecuitPanel/recuiteTypeTxt"));
+			Session.Run("tap RecuitPanel/RightBtn");
+			Assert.Equal("精英招募", Session.Text("RecuitPanel/recuiteTypeTxt"));
+			Assert.Equal("领主等级达到10级开启", Session.Text("TipsManager/label"));
+			Session.Run("tap RecuitPanel/leftBtn");
+			Assert.Equal("普通招募", Session.Text("RecuitPanel/recuiteTypeTxt"));
+		}
+		finally
+		{
+			foreach (DictionaryEntry row in rows) table[row.Key] = row.Value;
+		}
 	}
 
 	[Fact]
