@@ -6,8 +6,7 @@ using UnityEngine;
 /// </summary>
 public class BaseAvatar : BaseMonoBehaviour {
 	public enum Action {
-		stand,
-		run
+		stand
 	}
 	public enum Direct {
 		left,

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The texts of one language file, "key=value" lines; "\n" in a value is a line break.
+/// The texts of one language file, "key=value" lines.
 /// </summary>
 public class Language {
 	private Dictionary<string, string> texts = new Dictionary<string, string>();
@@ -13,7 +13,7 @@ public class Language {
 		foreach(string line in asset.text.Split('\n')){
 			int index = line.IndexOf('=');
 			if(index > 0){
-				texts[line.Substring(0, index).Trim()] = line.Substring(index + 1).TrimEnd('\r').Replace("\\n", "\n");
+				texts[line.Substring(0, index).Trim()] = line.Substring(index + 1).TrimEnd('\r');
 			}
 		}
 	}

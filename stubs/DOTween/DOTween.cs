@@ -6,7 +6,7 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-	public enum Ease { Unset, Linear, InQuad, OutQuad, InOutQuad }
+	public enum Ease { Linear, OutQuad }
 	public delegate void TweenCallback();
 
 	public class Tweener
@@ -47,8 +47,7 @@ namespace DG.Tweening
 			}
 			elapsed += delta;
 			float f = duration <= 0f ? 1f : Mathf.Clamp01(elapsed / duration);
-			float e = ease == Ease.Linear ? f : ease == Ease.InQuad ? f * f : ease == Ease.InOutQuad
-				? (f < 0.5f ? 2 * f * f : 1 - 2 * (1 - f) * (1 - f)) : 1 - (1 - f) * (1 - f);
+			float e = ease == Ease.Linear ? f : 1 - (1 - f) * (1 - f);
 			setter(Vector3.LerpUnclamped(from, to, e));
 			if (f < 1f) return;
 			running.Remove(this);

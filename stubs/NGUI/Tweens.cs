@@ -6,8 +6,8 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Method { Linear, EaseIn, EaseOut, EaseInOut }
-	public enum Style { Once, Loop, PingPong }
+	public enum Method { Linear, EaseOut, EaseInOut }
+	public enum Style { Once }
 
 	public Method method = Method.Linear;
 	public Style style = Style.Once;
@@ -30,12 +30,6 @@ public abstract class UITweener : MonoBehaviour
 		}
 		if (Time.time < mStartTime) return;
 		mFactor += (duration > 0f ? Time.deltaTime / duration : 1f) * mDirection;
-		if (style == Style.Loop && mFactor > 1f) mFactor -= (float)Math.Floor(mFactor);
-		else if (style == Style.PingPong && (mFactor > 1f || mFactor < 0f))
-		{
-			mFactor = Mathf.Clamp01(mFactor);
-			mDirection = -mDirection;
-		}
 		if (style == Style.Once && (mFactor >= 1f || mFactor <= 0f))
 		{
 			mFactor = Mathf.Clamp01(mFactor);
@@ -55,7 +49,6 @@ public abstract class UITweener : MonoBehaviour
 	{
 		float f = factor;
 		if (animationCurve != null) f = animationCurve.Evaluate(f);
-		else if (method == Method.EaseIn) f = 1f - (float)Math.Sin(0.5 * Math.PI * (1f - f));
 		else if (method == Method.EaseOut) f = (float)Math.Sin(0.5 * Math.PI * f);
 		else if (method == Method.EaseInOut) f = f - (float)(Math.Sin(f * 2 * Math.PI) / (2 * Math.PI));
 		OnUpdate(f);

@@ -15,7 +15,6 @@ namespace PathologicalGames
 		public SpawnPool Create(string poolName)
 		{
 			SpawnPool pool = new GameObject(poolName + "Pool").AddComponent<SpawnPool>();
-			pool.poolName = poolName;
 			this[poolName] = pool;
 			return pool;
 		}
@@ -29,7 +28,6 @@ namespace PathologicalGames
 
 	public class SpawnPool : MonoBehaviour
 	{
-		public string poolName;
 		readonly Dictionary<Transform, List<Transform>> despawned = new Dictionary<Transform, List<Transform>>();
 		readonly Dictionary<Transform, Transform> spawned = new Dictionary<Transform, Transform>();
 

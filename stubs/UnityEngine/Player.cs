@@ -90,7 +90,7 @@ namespace UnityEngine.SceneManagement
 
 namespace UnityEngine.iOS
 {
-	public enum CalendarUnit { Era = 2, Year = 4, Month = 8, Day = 16, Hour = 32, Minute = 64 }
+	public enum CalendarUnit { Day = 16 }
 
 	public class LocalNotification
 	{

@@ -12,13 +12,11 @@ namespace Vectrosity
 		static Canvas m_canvas;
 		/// <summary>Stand-in only: the lines made and not destroyed.</summary>
 		public static readonly List<VectorLine> lines = new List<VectorLine>();
-		static Camera camera3D;
 
 		public string name;
 		public List<Vector3> points3;
 		public Texture2D texture;
 		public float lineWidth;
-		public LineType lineType;
 		public Color color = Color.white;
 		public float textureScale = 1f;
 		public float textureOffset;
@@ -28,7 +26,7 @@ namespace Vectrosity
 
 		public VectorLine(string name, List<Vector3> points, Texture2D texture, float width, LineType lineType)
 		{
-			this.name = name; points3 = points; this.texture = texture; lineWidth = width; this.lineType = lineType;
+			this.name = name; points3 = points; this.texture = texture; lineWidth = width;
 			lines.Add(this);
 		}
 
@@ -48,7 +46,7 @@ namespace Vectrosity
 			}
 		}
 
-		public static void SetCamera3D(Camera camera) { camera3D = camera; }
+		public static void SetCamera3D(Camera camera) { }
 
 		public static void Destroy(ref VectorLine line)
 		{
