@@ -19,7 +19,6 @@ public abstract class UITweener : MonoBehaviour
 	bool mStarted;
 	float mStartTime;
 	float mFactor;
-	int mDirection = 1;
 
 	void Update()
 	{
@@ -29,7 +28,7 @@ public abstract class UITweener : MonoBehaviour
 			mStartTime = Time.time + delay;
 		}
 		if (Time.time < mStartTime) return;
-		mFactor += (duration > 0f ? Time.deltaTime / duration : 1f) * mDirection;
+		mFactor += (duration > 0f ? Time.deltaTime / duration : 1f);
 		if (style == Style.Once && (mFactor >= 1f || mFactor <= 0f))
 		{
 			mFactor = Mathf.Clamp01(mFactor);
@@ -59,13 +58,12 @@ public abstract class UITweener : MonoBehaviour
 	public void ResetToBeginning()
 	{
 		mStarted = false;
-		mFactor = mDirection < 0 ? 1f : 0f;
+		mFactor = 0f;
 		Sample(mFactor);
 	}
 
 	public void PlayForward()
 	{
-		mDirection = 1;
 		enabled = true;
 	}
 
@@ -75,7 +73,6 @@ public abstract class UITweener : MonoBehaviour
 		comp.duration = duration;
 		comp.mStarted = false;
 		comp.mFactor = 0f;
-		comp.mDirection = 1;
 		comp.onFinished.Clear();
 		comp.enabled = true;
 		return comp;

@@ -299,7 +299,7 @@ namespace UnityEngine
 				{
 					ParameterInfo[] parameters = m.GetParameters();
 					int n = parameters.Length;
-					if (m.Name == name && (n == 0 || (n == 1 && argType != null && parameters[0].ParameterType.IsAssignableFrom(argType))) && !m.IsGenericMethod)
+					if (m.Name == name && (n == 0 || (n == 1 && parameters[0].ParameterType.IsAssignableFrom(argType))) && !m.IsGenericMethod)
 					{
 						if (found == null || n == 1) found = m;
 					}
