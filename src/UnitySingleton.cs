@@ -57,7 +57,8 @@ public class UnitySingleton<T> : BaseMonoBehaviour where T : Component
 	void OnDestroy()
 	{
 		if(isDestroy)return;
-		if(_instance != null)
+		// Only the instance itself clears the reference; a later copy that destroys itself leaves it.
+		if(_instance == this)
 		{
 			Destroy(_instance);
 			_instance = null;

@@ -47,6 +47,16 @@ public class CoreTests
 	}
 
 	[Fact]
+	public void ASecondSingletonDestroysOnlyItself()
+	{
+		Session.Run();
+		DataManager data = Session.Data;
+		Session.Do(() => new GameObject("copy").AddComponent<DataManager>());
+		Assert.True(data);
+		Assert.Same(data, Session.Data);
+	}
+
+	[Fact]
 	public void SocketRoutesMessagesToOneOffAndRegisteredCallbacks()
 	{
 		Session.Run();

@@ -354,7 +354,7 @@ namespace UnityEngine
 				b.Call("OnDisable");
 			}
 			c.destroyed = true;
-			if (b != null && b.awoken) b.Call("OnDestroy");
+			if (!(b is null) && b.awoken) b.Call("OnDestroy");
 			invokes.RemoveAll(p => p.target == c);
 		}
 
