@@ -143,11 +143,10 @@ public class RecuitPanel : BaseMonoBehaviour
 								ScoutInfo = Cache.ScoutInfo;
 						}
 						scout_info initInfo = null;
-						// Chooses the unlocked tier with the highest unlock_level. Here the unlock
-						// is tested against the adventure id, while the right button tests the
-						// role level.
+						// Chooses the unlocked tier with the highest unlock_level, tested against the
+						// role level as the right button does.
 						foreach (scout_info info in ScoutInfo.Values) {
-								if (Data.adventure.id >= info.unlock_level) {
+								if (Data.role.level >= info.unlock_level) {
 										if (initInfo == null || initInfo.unlock_level < info.unlock_level) {
 												initInfo = info;
 										}

@@ -46,10 +46,7 @@ public class RecuitShowHeroItem : BaseMonoBehaviour
 		public void showInfo (int id)
 		{
 				hero_info info = (hero_info)Cache.HeroList [id];
-				// _info is cleared when the hero is found but can no longer be recruited; later
-				// methods read _info.appraise without a null check.
-				bool boo = info == null || Data.recuit.checkCanRecuit (info.uid);
-				this._info = boo ? info : null;
+				this._info = info;
 				pan.gameObject.SetActive (false);
 				majorSign.gameObject.SetActive (false);
 				whiteLight.SetActive (false);

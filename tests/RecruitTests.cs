@@ -20,7 +20,7 @@ public class RecruitTests
 	[Fact]
 	public void OpensOnTheHighestUnlockedTierAndShowsTheReply()
 	{
-		Assert.Contains("-> RoleScout.getinfo {}", Open(7));
+		Assert.Contains("-> RoleScout.getinfo {}", Open(12));
 		Assert.Equal(new[] { "精英招募", "金币招募中阶武将\n钻石招募高阶武将" }, new[] { Session.Text("RecuitPanel/recuiteTypeTxt"), Session.Text("RecuitPanel/descTxt") });
 		Session.Run(Info);
 		Assert.Equal(new[] { "免费", "50", "免费次数:2", "00:00:03后免费" }, new[] { Session.Text("RecuitPanel/RecuitBtn1/price1"),
@@ -73,14 +73,14 @@ public class RecruitTests
 		Open();
 		Session.Run("server RoleScout.getinfo {\"data\":{\"normalNum\":0,\"proNum\":1,\"hero1\":11000001,\"hero2\":11000002,\"hero3\":0,\"sign\":[],\"storage\":{}}}");
 		Assert.Equal("5000", Session.Text("RecuitPanel/RecuitBtn1/price1"));
-		Assert.Contains("-> RoleScout.search {\"level\":1,\"type\":2}", Session.Run("tap RecuitPanel/RecuitBtn2"));
+		Assert.Contains("-> RoleScout.search {\"level\":2,\"type\":2}", Session.Run("tap RecuitPanel/RecuitBtn2"));
 		Session.Run("server RoleScout.search {\"data\":{\"normalNum\":0,\"proNum\":0,\"proExpire\":2000,\"hero1\":11000004,\"hero2\":0,\"hero3\":0}}");
 		Assert.Equal(new[] { "50", "[d200ff]法师[-]" }, new[] { Session.Text("RecuitPanel/RecuitBtn2/price2"), Session.Text("RecuitPanel/hero1/nameTxt") });
 		Assert.DoesNotContain("->", Session.Run("tap RecuitPanel/RecuitBtn1"));
 		Assert.Equal("当前有史诗及以上品质的武将未招募,确定重新搜索吗?", Session.Text("DialogManager/bg/context"));
 		Assert.DoesNotContain("->", Session.Run("tap DialogManager/bg/cancelBtn"));
 		Session.Run("tap RecuitPanel/RecuitBtn1");
-		Assert.Contains("-> RoleScout.search {\"level\":1,\"type\":1}", Session.Run("tap DialogManager/bg/okBtn"));
+		Assert.Contains("-> RoleScout.search {\"level\":2,\"type\":1}", Session.Run("tap DialogManager/bg/okBtn"));
 	}
 
 	[Fact]
@@ -157,6 +157,12 @@ public class RecruitTests
 		Session.Run("wait 3");
 		Assert.Equal(new[] { "[ffc926]龙骑士[-]", "为了荣耀!" }, new[] { Session.Text("RecuitShowPanel/hero/heroName"), Session.Text("RecuitShowPanel/hero/talkTxt") });
 		Assert.False(Session.Shown("RecuitShowPanel/superLight"));
+
+		Session.Data.recuit.sign = JsonMapper.ToObject("[11000001]");
+		Session.Do(() => panel.show(JsonMapper.ToObject("{\"11000001\":1}"), () => ended++));
+		Session.Data.recuit.sign = null;
+		Session.Run("wait 1");
+		Assert.Equal("[FFFFFF]士兵[-]", Session.Text("RecuitShowPanel/hero/heroName"));
 
 		Session.Do(() => { panel.gameObject.SetActive(true); panel.showSummonTxt(10, 3); });
 		Session.Run("wait 1");
