@@ -177,6 +177,10 @@ public class GuideManager : BaseMonoBehaviour {
             }
             else if (nowType == Type.Talk) {
                 msgBox.show(info.desc, info.model, delayCheck);
+                if (target != null) {
+                    target.SetActive(false);
+                    Destroy(target);
+                }
                 target = null;
                 arrow.SetActive(false);
             }
@@ -193,6 +197,10 @@ public class GuideManager : BaseMonoBehaviour {
                 msgBox.show(info.desc, info.model, null);
                 msgBox.transform.localPosition = new Vector3(0f, 120f);
                 fromTarget = null;
+                if (target != null) {
+                    target.SetActive(false);
+                    Destroy(target);
+                }
                 target = null;
                 arrow.SetActive(false);
                 GuideMovie1 movie = ToolKit.loadPrefab<GuideMovie1>("panles/guide/movie1", this.transform, "movie1");
@@ -207,6 +215,10 @@ public class GuideManager : BaseMonoBehaviour {
                 msgBox.show(info.desc, info.model, null);
                 msgBox.transform.localPosition = new Vector3(0f, 120f);
                 fromTarget = null;
+                if (target != null) {
+                    target.SetActive(false);
+                    Destroy(target);
+                }
                 target = null;
                 arrow.SetActive(false);
                 GuideMovie2 movie = ToolKit.loadPrefab<GuideMovie2>("panles/guide/movie2", this.transform, "movie2");
@@ -366,6 +378,9 @@ public class GuideManager : BaseMonoBehaviour {
             return;
         }
         Debuger.Log("[Guide Next]->" + nowGuide.next_id);
+        if (gList == null) {
+            gList = Cache.GuideList;
+        }
         guide info = (guide)gList[nowGuide.next_id];
         if (info != null) {
             showGuide(info);

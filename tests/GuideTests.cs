@@ -60,6 +60,7 @@ public class GuideTests
 		Assert.True(Session.Shown("GuideManager/recuitBtn(Clone)"));
 		Assert.Equal(-1f, Session.Find("GuideManager/arrow").transform.localScale.y);
 		Session.Do(() => Guide.showGuide(1));
+		Assert.Throws<System.ArgumentException>(() => Session.Find("GuideManager/recuitBtn(Clone)"));
 		Session.Run("tap GuideManager/black");
 		Assert.Equal(new[] { 1 }, finished);
 	}
