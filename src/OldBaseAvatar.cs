@@ -28,6 +28,8 @@ public class OldBaseAvatar : BaseMonoBehaviour
 	//转圈状态下标
 	
 	private int turnIndex;
+	//转圈前的帧率
+	private int turnFramerate;
 	public bool ignoreTimeScale = true;
 	public bool loop = true;
 	//人物动作
@@ -125,7 +127,7 @@ public class OldBaseAvatar : BaseMonoBehaviour
 	/// </summary>
 	
 	public void ResetToBeginning () {
-		mIndex = framerate < 0 ? frames.Length - 1 : 0;
+		mIndex = framerate < 0 ? showFrames.Length - 1 : 0;
 		UpdateSprite();
 	}
 	
@@ -266,8 +268,9 @@ public class OldBaseAvatar : BaseMonoBehaviour
 					if(turnState == Action.right){
 						turnIndex = -1;
 						turnState = turnRound[0];
-						// Slows the spin: 10 fps becomes 8, and dividing by 0.8 at the end gives
-						// 10 again.
+						// Slows the spin: 10 fps becomes 8, and the rate before the spin is put
+						// back at the end.
+						turnFramerate = framerate;
 						framerate = (int)(framerate * 0.8);
 					}else{
 						if(turnIndex < turnRound.Length){
@@ -278,7 +281,7 @@ public class OldBaseAvatar : BaseMonoBehaviour
 						if(turnIndex == turnRound.Length){
 							if(!alwaysTurnRound)mTurnRound = false;
 							turnState = Action.right;
-							framerate = (int)(framerate / 0.8);
+							framerate = turnFramerate;
 							turnRoundEnd();
 							
 						}else{

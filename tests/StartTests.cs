@@ -20,6 +20,10 @@ public class StartTests
 			seen.Add(Session.Get<UI2DSprite>("IndexPanel/hero").sprite2D.name);
 		}
 		Assert.Equal(new HashSet<string> { "11000001_9", "11000001_10", "11000001_11" }, seen);
+		hero.framesPerSecond = -10;
+		Session.Do(hero.ResetToBeginning);
+		hero.framesPerSecond = 10;
+		Assert.Equal("11000001_11", Session.Get<UI2DSprite>("IndexPanel/hero").sprite2D.name);
 	}
 
 	[Fact]
