@@ -264,9 +264,12 @@ public class WorldWarMap : BaseMonoBehaviour
         {
             floor.clearCity();
         }
-        // This runs for every move message, including moves by other players, so the map always
-        // scrolls back to cityPos.
-        moveMap(cityPos);
+        // Only the player's own move scrolls the map back to cityPos; another player's move leaves
+        // the view where the player has put it.
+        if (data.uid == Data.role.uid)
+        {
+            moveMap(cityPos);
+        }
         //检测
         JsonData msg2 = new JsonData();
         // A load is requested around the destination so the tiles and lines near the new city get
@@ -346,7 +349,7 @@ public class WorldWarMap : BaseMonoBehaviour
     public BaseAvatar createArmy(Vector2 pos)
     {
         // Troops come from the "Avatar" pool made in Awake, so they must go back through Despawn
-        // or Destroy when their line ends.
+        // when their line ends.
         Transform aTran = pool.Spawn(avatarPrefab.transform);
         aTran.gameObject.SetActive(true);
         // Parented to the group so the troop scrolls with the tiles.
@@ -779,12 +782,13 @@ public class WorldWarMap : BaseMonoBehaviour
         ipe.Dispose();
 
         // Grid shift in whole tiles since the last recycle. Example: d.x of 170 gives
-        // round(170/80) = 2 columns. Group y grows when dragging up, so world y is decreased.
+        // round(170/80) = 2 columns. The centre moves as nowX/nowY do: moving the group right
+        // shows lower x, and dragging it up shows higher y.
         Vector3 d = group.transform.localPosition - initPos;
         int dx = Mathf.RoundToInt(d.x / floorWidth);
         int dy = Mathf.RoundToInt(d.y / gapHeight);
-        Data.worldWar.x += dx;
-        Data.worldWar.y -= dy;
+        Data.worldWar.x -= dx;
+        Data.worldWar.y += dy;
 
         //x
         for (int k = 0; k < Mathf.Abs(dx); k++)
@@ -986,6 +990,11 @@ public class WorldWarMap : BaseMonoBehaviour
         }
         ipe.Dispose();
         floorList.Clear();
+        // The home marker goes with the tiles; createMap makes a new one on the next getinfo.
+        if (selfTran != null)
+        {
+            Destroy(selfTran.gameObject);
+        }
 
         clearAllLine();
     }
@@ -1016,7 +1025,7 @@ public class WorldWarMap : BaseMonoBehaviour
         while (ipe3.MoveNext())
         {
             ipe3.Current.Value.transform.DOKill();
-            Destroy(ipe3.Current.Value.gameObject);
+            pool.Despawn(ipe3.Current.Value.transform);
         }
         ipe3.Dispose();
         armyList.Clear();
@@ -1069,7 +1078,7 @@ public class WorldWarMap : BaseMonoBehaviour
             if (removeList.Contains(ipe3.Current.Key))
             {
                 ipe3.Current.Value.transform.DOKill();
-                Destroy(ipe3.Current.Value.gameObject);
+                pool.Despawn(ipe3.Current.Value.transform);
             }
         }
         ipe3.Dispose();

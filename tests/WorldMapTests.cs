@@ -127,6 +127,8 @@ public class WorldMapTests
 		Assert.True(Session.Shown(Map + "citySp"));
 		Assert.EndsWith("km", Session.Text(Map + "citySp/disTxt"));
 		Assert.True(float.Parse(Session.Text(Map + "citySp/disTxt").Replace("km", ""), System.Globalization.CultureInfo.InvariantCulture) > 5);
+		Session.Run("server WorldWar.move {\"data\":{\"fx\":20,\"fy\":49,\"tx\":21,\"ty\":49,\"uid\":\"u2\",\"role_name\":\"Bob\"}}", "wait 1");
+		Assert.True(Session.Shown(Map + "citySp"));
 		Session.Run("tap " + Map + "citySp", "wait 1");
 		Assert.Equal(new Vector3(-390, 300, 0), Session.Find(Map + "floor").transform.localPosition);
 		Assert.False(Session.Shown(Map + "citySp"));
@@ -162,6 +164,7 @@ public class WorldMapTests
 		Assert.Equal(0, Lines());
 		Assert.Throws<System.ArgumentException>(() => Session.Find(Map + "floor/7"));
 		Assert.Contains("-> WorldWar.getinfo {}", Session.Run("tap IndexPanel/worldWarBtn"));
+		Assert.Throws<System.ArgumentException>(() => Session.Find(Map + "floor/selfPos"));
 		Session.Run(Info);
 		Assert.Equal(11 * 14, Tiles());
 		Assert.Equal(1, Lines());
