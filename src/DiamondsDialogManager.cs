@@ -36,8 +36,7 @@ public class DiamondsDialogManager : UnitySingleton<DiamondsDialogManager> {
 		}
 	}
 	/// <summary>
-	/// When check is true the callback runs at once with (true, false) and the dialog closes, but
-	/// the code below still runs and keeps the callback.
+	/// When check is true the callback runs at once with (true, false) and the dialog closes.
 	/// </summary>
 	public void show(string titleStr, string contextStr,bool check,Action<bool,bool> callBack=null,string[] btnTxt=null)
 	{
@@ -49,6 +48,7 @@ public class DiamondsDialogManager : UnitySingleton<DiamondsDialogManager> {
 				callBack(true,false);
 			}
 			hide();
+			return;
 		}
 		try { 
 			panel.depth=1000;
