@@ -1,5 +1,5 @@
 /// <summary>
-/// Adventure progress; id is the furthest stage reached and unlocks the scout tiers.
+/// Adventure progress; id is the furthest stage reached.
 /// </summary>
 public class AdventureData : BaseData {
 	public int id;
