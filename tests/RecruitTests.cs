@@ -53,6 +53,8 @@ public class RecruitTests
 		try
 		{
 			Open(0, Session.Role.Replace("\"level\":6", "\"level\":7"));
+			Session.Run("tap RecuitPanel/leftBtn");
+			Assert.Equal("普通招募", Session.Text("RecuitPanel/recuiteTypeTxt"));
 			Session.Run("tap RecuitPanel/RightBtn");
 			Assert.Equal("精英招募", Session.Text("RecuitPanel/recuiteTypeTxt"));
 			Session.Run("tap RecuitPanel/RightBtn");
