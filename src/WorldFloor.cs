@@ -7,9 +7,9 @@ using PathologicalGames;
 /// static pools.
 /// </summary>
 public class WorldFloor : BaseMonoBehaviour {
-	private static PathologicalGames.SpawnPool pool1;
-	private static PathologicalGames.SpawnPool pool2;
-	private static PathologicalGames.SpawnPool pool3;
+	private static PathologicalGames.SpawnPool cityPool;
+	private static PathologicalGames.SpawnPool flagPool;
+	private static PathologicalGames.SpawnPool levelPool;
 	public static Transform cityPrefab;
 	public static Transform flagPrefab;
 	public static Transform levelPrefab;
@@ -35,15 +35,15 @@ public class WorldFloor : BaseMonoBehaviour {
 		posInfo = pos;
 		mineInfo = null;
 		if (city != null) {
-			pool1.Despawn (city.transform);
+			cityPool.Despawn (city.transform);
 			city = null;
 		}
 		if (levelObj != null) {
-			pool3.Despawn (levelObj.transform);
+			levelPool.Despawn (levelObj.transform);
 			levelObj = null;
 		}
 		if (flagObj != null) {
-			pool2.Despawn (flagObj.transform);
+			flagPool.Despawn (flagObj.transform);
 			flagObj = null;
 		}
 
@@ -57,7 +57,7 @@ public class WorldFloor : BaseMonoBehaviour {
 			showCity (pos);
 		}else {
 			floorSp.spriteName = "map" + pos.type;
-			Transform levelTrans = pool3.Spawn (levelPrefab);
+			Transform levelTrans = levelPool.Spawn (levelPrefab);
 			levelTrans.gameObject.SetActive(true);
 			levelTrans.parent = transform;	
 			TransformUtils.initTrans (levelTrans);
@@ -80,23 +80,23 @@ public class WorldFloor : BaseMonoBehaviour {
 	/// exactly one prefab.
 	/// </summary>
 	public static void initPool(){
-		pool1 = PoolManager.Pools.Create ("cityPrefab");
-		pool2 = PoolManager.Pools.Create ("flagPrefab");
-		pool3 = PoolManager.Pools.Create ("levelPrefab");
-		pool1.group.localPosition = new Vector3 (0, 0, 0);
-		pool1.group.localRotation = Quaternion.identity;
-		pool2.group.localPosition = new Vector3 (0, 0, 0);
-		pool2.group.localRotation = Quaternion.identity;
-		pool3.group.localPosition = new Vector3 (0, 0, 0);
-		pool3.group.localRotation = Quaternion.identity;
+		cityPool = PoolManager.Pools.Create ("cityPrefab");
+		flagPool = PoolManager.Pools.Create ("flagPrefab");
+		levelPool = PoolManager.Pools.Create ("levelPrefab");
+		cityPool.group.localPosition = new Vector3 (0, 0, 0);
+		cityPool.group.localRotation = Quaternion.identity;
+		flagPool.group.localPosition = new Vector3 (0, 0, 0);
+		flagPool.group.localRotation = Quaternion.identity;
+		levelPool.group.localPosition = new Vector3 (0, 0, 0);
+		levelPool.group.localRotation = Quaternion.identity;
 
-		PrefabPool one = new PrefabPool (cityPrefab);
-		PrefabPool sen = new PrefabPool (flagPrefab);
-		PrefabPool ndr = new PrefabPool (levelPrefab);
+		PrefabPool cityPrefabPool = new PrefabPool (cityPrefab);
+		PrefabPool flagPrefabPool = new PrefabPool (flagPrefab);
+		PrefabPool levelPrefabPool = new PrefabPool (levelPrefab);
 
-		pool1.CreatePrefabPool (one);
-		pool2.CreatePrefabPool (sen);
-		pool3.CreatePrefabPool (ndr);
+		cityPool.CreatePrefabPool (cityPrefabPool);
+		flagPool.CreatePrefabPool (flagPrefabPool);
+		levelPool.CreatePrefabPool (levelPrefabPool);
 		
 	}
 
@@ -104,21 +104,21 @@ public class WorldFloor : BaseMonoBehaviour {
 	/// Destroying the pool objects also destroys any instances still spawned from them.
 	/// </summary>
 	public static void ClearPool(){
-		if (pool1 != null) {
-			Destroy (pool1.gameObject);
+		if (cityPool != null) {
+			Destroy (cityPool.gameObject);
 		}
-		if (pool2) {
-			Destroy (pool2.gameObject);
+		if (flagPool) {
+			Destroy (flagPool.gameObject);
 		}
-		if (pool3) {
-			Destroy (pool3.gameObject);
+		if (levelPool) {
+			Destroy (levelPool.gameObject);
 		}
 	}
 	
 
 	public void showCity(WorldWarData.PosInfo pos){
 		floorSp.spriteName = "map" + pos.oldType;
-		Transform cityTrans = pool1.Spawn (cityPrefab);
+		Transform cityTrans = cityPool.Spawn (cityPrefab);
 		cityTrans.gameObject.SetActive(true);
 		cityTrans.parent = transform;	
 		TransformUtils.initTrans (cityTrans);
@@ -130,7 +130,7 @@ public class WorldFloor : BaseMonoBehaviour {
 	/// Unlike the PosInfo overload, this leaves the terrain sprite unchanged.
 	/// </summary>
 	public void showCity(WorldWarData.moveInfo moveInfo){
-		Transform cityTrans = pool1.Spawn (cityPrefab);
+		Transform cityTrans = cityPool.Spawn (cityPrefab);
 		cityTrans.gameObject.SetActive(true);
 		cityTrans.parent = transform;	
 		TransformUtils.initTrans (cityTrans);
@@ -140,13 +140,13 @@ public class WorldFloor : BaseMonoBehaviour {
 
 	public void clearCity(){
 		if (city != null) {
-			pool1.Despawn (city.transform);
+			cityPool.Despawn (city.transform);
 			city = null;
 		}
 	}
 
 	public void showHold(string uid ,int showType){
-		Transform holdTrans = pool2.Spawn (flagPrefab);
+		Transform holdTrans = flagPool.Spawn (flagPrefab);
 		holdTrans.gameObject.SetActive(true);
 		holdTrans.parent = transform;	
 		TransformUtils.initTrans (holdTrans);
@@ -158,7 +158,7 @@ public class WorldFloor : BaseMonoBehaviour {
 
 	public void showHold(string uid ,string union_id){
 
-		Transform holdTrans = pool2.Spawn (flagPrefab);
+		Transform holdTrans = flagPool.Spawn (flagPrefab);
 		holdTrans.gameObject.SetActive(true);
 		holdTrans.parent = transform;	
 		TransformUtils.initTrans (holdTrans);
@@ -181,7 +181,7 @@ public class WorldFloor : BaseMonoBehaviour {
 	/// </summary>
 	public void clearRes(int num){
 		if (flagObj != null) {
-			pool2.Despawn (flagObj.transform);
+			flagPool.Despawn (flagObj.transform);
 			flagObj = null;
 		}
 
