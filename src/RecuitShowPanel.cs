@@ -73,14 +73,14 @@ public class RecuitShowHeroItem : BaseMonoBehaviour
 				card.spriteName = _info.appraise + "recruitcard";
 				heroRing.spriteName = "recruitlight" + _info.appraise;
 				//卡牌渐显动画
-				TweenAlpha rrScale = MovieUtils.getComponent<TweenAlpha> (card.gameObject);
-				rrScale.delay = 0;
-				rrScale.from = 0.2f;
-				rrScale.duration = 0.3f;	
-				rrScale.to = 1f;
-				rrScale.ResetToBeginning ();
+				TweenAlpha tweenAlpha = MovieUtils.getComponent<TweenAlpha> (card.gameObject);
+				tweenAlpha.delay = 0;
+				tweenAlpha.from = 0.2f;
+				tweenAlpha.duration = 0.3f;	
+				tweenAlpha.to = 1f;
+				tweenAlpha.ResetToBeginning ();
 
-				rrScale.PlayForward ();
+				tweenAlpha.PlayForward ();
 
 				//卡牌移动动画
 				TweenPosition trMove = MovieUtils.getComponent<TweenPosition> (card.gameObject);
@@ -92,44 +92,44 @@ public class RecuitShowHeroItem : BaseMonoBehaviour
 				trMove.PlayForward ();
 
 				//卡牌旋转动画
-				TweenRotation rsScale = MovieUtils.getComponent<TweenRotation> (card.gameObject);
-				rsScale.ResetToBeginning ();
-				rsScale.duration = 0.4f;
-				rsScale.from = new Vector3 (0, 0);
-				rsScale.to = new Vector3 (0, 360);
-				rsScale.PlayForward ();
+				TweenRotation tweenRotation = MovieUtils.getComponent<TweenRotation> (card.gameObject);
+				tweenRotation.ResetToBeginning ();
+				tweenRotation.duration = 0.4f;
+				tweenRotation.from = new Vector3 (0, 0);
+				tweenRotation.to = new Vector3 (0, 360);
+				tweenRotation.PlayForward ();
 
 
 				//卡牌旋转动画清空事件并添加下一个动作
-				rsScale.onFinished.Clear ();
+				tweenRotation.onFinished.Clear ();
 				// After the first 360° spin comes a 0.3 s turn to 270° while the card fades out
 				// and the avatar fades in, each with a 0.2 s delay.
-				EventDelegate.Add (rsScale.onFinished, () => { 
-						rsScale.duration = 0.3f;
-						rsScale.from = new Vector3 (0, 0);
-						rsScale.to = new Vector3 (0, 270);
-						rsScale.ResetToBeginning ();
-						rsScale.PlayForward ();
+				EventDelegate.Add (tweenRotation.onFinished, () => { 
+						tweenRotation.duration = 0.3f;
+						tweenRotation.from = new Vector3 (0, 0);
+						tweenRotation.to = new Vector3 (0, 270);
+						tweenRotation.ResetToBeginning ();
+						tweenRotation.PlayForward ();
 
 						//播放抽卡序列帧特效
 						recuitEffect.gameObject.SetActive (true);
 						recuitEffect.ResetToBeginning ();
 						recuitEffect.Play ();
 
-						rrScale.delay = 0.2f;
-						rrScale.from = 1f;
-						rrScale.duration = 0.3f;
-						rrScale.to = 0f;
-						rrScale.ResetToBeginning ();
-						rrScale.PlayForward ();
+						tweenAlpha.delay = 0.2f;
+						tweenAlpha.from = 1f;
+						tweenAlpha.duration = 0.3f;
+						tweenAlpha.to = 0f;
+						tweenAlpha.ResetToBeginning ();
+						tweenAlpha.PlayForward ();
 
-						rrScale = MovieUtils.getComponent<TweenAlpha> (Avatar.model.gameObject);
-						rrScale.delay = 0.2f;
-						rrScale.from = 0f;
-						rrScale.duration = 0.3f;
-						rrScale.to = 1f;
-						rrScale.ResetToBeginning ();
-						rrScale.PlayForward ();
+						tweenAlpha = MovieUtils.getComponent<TweenAlpha> (Avatar.model.gameObject);
+						tweenAlpha.delay = 0.2f;
+						tweenAlpha.from = 0f;
+						tweenAlpha.duration = 0.3f;
+						tweenAlpha.to = 1f;
+						tweenAlpha.ResetToBeginning ();
+						tweenAlpha.PlayForward ();
 
 						Avatar.gameObject.SetActive (true);
 						Avatar.show (_info.model);
@@ -171,12 +171,12 @@ public class RecuitShowHeroItem : BaseMonoBehaviour
 						playTween (heroName.gameObject);
 						playTween (majorSign.gameObject);
 
-						rsScale.onFinished.Clear ();
+						tweenRotation.onFinished.Clear ();
 
 						// Added as one-shot for the second spin, so the card hides and the
 						// callback runs once.
-						EventDelegate.Add (rsScale.onFinished, () => {
-								rsScale.onFinished.Clear ();
+						EventDelegate.Add (tweenRotation.onFinished, () => {
+								tweenRotation.onFinished.Clear ();
 								card.gameObject.SetActive (false);
 								if (_callback != null && bigLight == false)
 										_callback ();
@@ -334,7 +334,7 @@ public class RecuitShowPanel : BaseMonoBehaviour
 
 		ArrayList showlist;
 
-		int showCout;
+		int showIndex;
 
 		System.Action _endBack;
 		private JsonData _list;
@@ -400,7 +400,7 @@ public class RecuitShowPanel : BaseMonoBehaviour
 				if (_list.Count != 1) {
 						hero.gameObject.SetActive (false);
 						showlist = new ArrayList ();
-						showCout = 0;
+						showIndex = 0;
 						IDictionary infoList = _list;
 						foreach (DictionaryEntry key in infoList) {
 								int id = Convert.ToInt32 (key.Key.ToString ());
@@ -446,7 +446,7 @@ public class RecuitShowPanel : BaseMonoBehaviour
 				} else {
 						hero.gameObject.SetActive (false);
 						showlist = new ArrayList ();
-						showCout = 0;
+						showIndex = 0;
 						IDictionary infoList = list;
 						foreach (DictionaryEntry key in infoList) {
 								int id = Convert.ToInt32 (key.Key.ToString ());
@@ -471,10 +471,10 @@ public class RecuitShowPanel : BaseMonoBehaviour
 		{
 				if (isQuickShow)
 						return;
-				showCout++;
-				// showCout is 1-based; once it passes the list length, the chain ends.
-				if (showCout <= showlist.Count) {
-						RecuitShowHeroItem h = (RecuitShowHeroItem)showlist [showCout - 1];
+				showIndex++;
+				// showIndex is 1-based; once it passes the list length, the chain ends.
+				if (showIndex <= showlist.Count) {
+						RecuitShowHeroItem h = (RecuitShowHeroItem)showlist [showIndex - 1];
 						if (h._info.appraise >= maxQuality) {
 								h.showMovie (showMovieList, true);
 								superLight.show (h._info.uid, showMovieList);
