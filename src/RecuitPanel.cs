@@ -105,9 +105,9 @@ public class RecuitPanel : BaseMonoBehaviour
 		/// Dialog answer for a normal search; the request is only sent on yes, so a no leaves the
 		/// current candidates in place.
 		/// </summary>
-		private void dialogBack1 (bool boo)
+		private void dialogBack1 (bool yes)
 		{
-				if (boo) {
+				if (yes) {
 						JsonData data = new JsonData ();
 						data ["level"] = currentScout.scout_level;
 						data ["type"] = 1;
@@ -115,9 +115,9 @@ public class RecuitPanel : BaseMonoBehaviour
 				} 
 		}
 
-		private void dialogBack2 (bool boo)
+		private void dialogBack2 (bool yes)
 		{
-				if (boo) {
+				if (yes) {
 						JsonData data = new JsonData ();
 						data ["level"] = currentScout.scout_level;
 						data ["type"] = 2;

@@ -52,8 +52,8 @@ public class SettingLeaguePanel : BaseMonoBehaviour
 				DiamondsDialog.show(Manager.Language.GetString("DialogDefaultTitle"),
 					string.Format(Manager.Language.GetString("SettingLeaguePanel.orangeBtn.DiamondsDialog"),_info.num),
 						Data.checkDiamondsTip(DiamondsTip.RoleChangeLeague),
-						delegate(bool boo,bool check){
-					if(boo){
+						delegate(bool yes,bool check){
+					if(yes){
 						JsonData data1 = new JsonData ();
 						data1 ["id"] = leagueId1;
 						Socket.Send (CMD.League_change, data1);
@@ -74,8 +74,8 @@ public class SettingLeaguePanel : BaseMonoBehaviour
 				DiamondsDialog.show(Manager.Language.GetString("DialogDefaultTitle"),
 					string.Format(Manager.Language.GetString("SettingLeaguePanel.orangeBtn.DiamondsDialog"),_info.num),
 						Data.checkDiamondsTip(DiamondsTip.RoleChangeLeague),
-						delegate(bool boo,bool check){
-					if(boo){
+						delegate(bool yes,bool check){
+					if(yes){
 						JsonData data = new JsonData ();
 						data ["id"] = leagueId2;
 						Socket.Send (CMD.League_change, data);
@@ -144,17 +144,17 @@ public class SettingLeaguePanel : BaseMonoBehaviour
 	{
 		gameObject.SetActive (true);
 		change_league_req = (setting_info)Cache.SettingInfo["change_league_req"];
-		bool boo = true;
+		bool isFirst = true;
 		
 		for (int i = 1; i <= 3; i++)
 		{
 			if (Data.role.league_id != i)
 			{
-				if (boo)
+				if (isFirst)
 				{
 					leagueId1 = i;
 					leagueSp1.spriteName = "icon" + i;
-					boo = false;
+					isFirst = false;
 				}
 				else
 				{

@@ -44,8 +44,8 @@ public class SettingNamePanel : BaseMonoBehaviour
 				DiamondsDialog.show(Manager.Language.GetString("DialogDefaultTitle"),
 					string.Format(Manager.Language.GetString("SettingNamePanel.saveBtn.DiamondsDialog"),info.num),
 						Data.checkDiamondsTip(DiamondsTip.RoleChangeName),
-						delegate(bool boo,bool check){
-					if(boo){
+						delegate(bool yes,bool check){
+					if(yes){
 						JsonData data = new JsonData();
 						data["name"] = nameTxt.value;
 						Socket.Send(CMD.Role_rename,data);
