@@ -388,9 +388,9 @@ public class WorldWarMap : BaseMonoBehaviour
             // Example: start 100, run 60, local 130 gives 30, so the map follows the troop for 30
             // seconds.
             int end_time = info.start_time + info.run_time;
-            int Rendtime = end_time - Data.role.local_time;
+            int remainTime = end_time - Data.role.local_time;
 
-            moveMap(targetPos, goPos, Rendtime);
+            moveMap(targetPos, goPos, remainTime);
         }        
     }
 
@@ -449,19 +449,19 @@ public class WorldWarMap : BaseMonoBehaviour
             lineObjList.Add(info.id, trList);
 
             int end_time = info.start_time + info.run_time;
-            int Rendtime = end_time - Data.role.local_time;
+            int remainTime = end_time - Data.role.local_time;
             // A route whose end time has already passed is treated as finished, so the troop tween
             // gets zero duration.
-            if (Rendtime < 0)
+            if (remainTime < 0)
             {
-                Rendtime = 0;
+                remainTime = 0;
             }
 
             // Fraction of the march already done, which places the troop that far along the line.
             // Example: run 60 with 30 left gives 1 - 30/60 = 0.5, halfway.
-            float speed = 1f - (float)Rendtime / (float)info.run_time;
+            float progress = 1f - (float)remainTime / (float)info.run_time;
 
-            Vector3 idlePos = Vector3.Lerp(pList[0], pList[pList.Count - 1], speed);
+            Vector3 idlePos = Vector3.Lerp(pList[0], pList[pList.Count - 1], progress);
 
             BaseAvatar vat = createArmy(idlePos);
             vat.show("saber");
@@ -470,7 +470,7 @@ public class WorldWarMap : BaseMonoBehaviour
             vat.changeDirect = pList[0].x > pList[pList.Count - 1].x ? BaseAvatar.Direct.left : BaseAvatar.Direct.right;
             // The tween targets the end point's local position, which stays fixed in the group
             // while the map scrolls.
-            vat.transform.DOLocalMove(trList[pList.Count - 1].localPosition, Rendtime).SetEase(Ease.Linear);
+            vat.transform.DOLocalMove(trList[pList.Count - 1].localPosition, remainTime).SetEase(Ease.Linear);
             armyList.Add(info.id, vat);
         }
         else
@@ -633,26 +633,26 @@ public class WorldWarMap : BaseMonoBehaviour
 
         //加载单块num块
         int num = createMax;
-        int jj = 0;
+        int index = 0;
         while (num > 0)
         {
-            // jj runs row-major across the grid, so i is the row and j the column.
-            int i = jj / wCount;
-            int j = jj % wCount;
+            // index runs row-major across the grid, so i is the row and j the column.
+            int i = index / wCount;
+            int j = index % wCount;
             // Tile names are world coordinates, with the player's position at the window centre
             // (wHalf, hHalf).
-            int ii = (Data.worldWar.x - wHalf + j);
-            int jjj = (Data.worldWar.y - hHalf + i);
+            int px = (Data.worldWar.x - wHalf + j);
+            int py = (Data.worldWar.y - hHalf + i);
             GameObject go = NGUITools.AddChild(group, floorPrefab.gameObject);
             go.SetActive(true);
             go.transform.localPosition = new Vector3(floorWidth * j + (i % 2) * gapWidth, -i * gapHeight, 0);
-            go.name = System.Convert.ToString(ii + "|" + jjj);
+            go.name = System.Convert.ToString(px + "|" + py);
             // floorList is keyed by tile name, and recycling in checkMap renames and re-keys these
             // same objects instead of creating new ones.
             floorList.Add(go.name, go.transform);
 
             WorldFloor wFloor = go.GetComponent<WorldFloor>();
-            wFloor.showFloor(Data.worldWar.getPointType(ii, jjj));
+            wFloor.showFloor(Data.worldWar.getPointType(px, py));
             IndexPanel.RegistUIButton(go,delegate(GameObject obj) 
             {
                 print("area:" + Data.worldWar.transformPointToArea(obj.name)+" pos:"+Data.worldWar.transformPointToTile(obj.name)+" rPos:"+obj.name);
@@ -684,7 +684,7 @@ public class WorldWarMap : BaseMonoBehaviour
 
             go.transform.localScale = Vector3.one;
             num --;
-            jj++;
+            index++;
         }
 
         // nowX/nowY track the world coordinate of the window's top left as it scrolls.
@@ -914,8 +914,8 @@ public class WorldWarMap : BaseMonoBehaviour
                 citySp.gameObject.SetActive(true);
 
                 Vector3 newVector = selfTran.position - cityArrow.position;
-                float angle2 = newVector.magnitude;
-                if (angle2 > 0.001f)
+                float length = newVector.magnitude;
+                if (length > 0.001f)
                 {
                     // Converts the slope to degrees (57.29578 per radian). Atan covers only half a
                     // turn, so the sign of dx picks the side. Slerp by 8 * deltaTime eases the
