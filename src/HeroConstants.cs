@@ -111,8 +111,8 @@ public class HeroConstants
 	/// <summary>
 	/// Types 1–5 are localized. Any other value gives an empty string.
 	/// </summary>
-	public static string getTypeStr(int sex){
-		switch (sex) {
+	public static string getTypeStr(int type){
+		switch (type) {
 		case 1:
 			return UnitySingleton<GameManager>.Instance.Language.GetString("Equip.type.1");
 		case 2:

@@ -52,10 +52,10 @@ public class LoopMap : BaseMonoBehaviour
         _middle = loadBackGround("Treasuremap" + mapId, 3, 2);
 
         //位置矫正 起初的偏移
-        var vec1 = new Vector3(0, 32);
+        var offset = new Vector3(0, 32);
         if (_farfar != null)
         {
-            _farfar.transform.localPosition = vec1;
+            _farfar.transform.localPosition = offset;
         }
         if (_far != null)
         {
@@ -63,11 +63,11 @@ public class LoopMap : BaseMonoBehaviour
         }
         if (_middle != null)
         {
-            _middle.transform.localPosition = vec1;
+            _middle.transform.localPosition = offset;
         }
         if (_front != null)
         {
-            _front.transform.localPosition = vec1;
+            _front.transform.localPosition = offset;
         }
     }
 
