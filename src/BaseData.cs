@@ -51,7 +51,7 @@ public class BaseData {
 		if(type == typeof(string))return value.ToString();
 		IJsonWrapper wrapper = value;
 		object raw = value.IsInt ? wrapper.GetInt() : value.IsLong ? wrapper.GetLong() : value.IsDouble ? wrapper.GetDouble()
-			: value.IsBoolean ? (object)wrapper.GetBoolean() : value.ToString();
+			: value.IsBoolean ? wrapper.GetBoolean() : value.ToString();
 		return Convert.ChangeType(raw, type);
 	}
 

@@ -79,9 +79,7 @@ public class GuideManager : BaseMonoBehaviour {
     /// <param name="id"></param>
     public void showGuide(int id)
     {
-        CacheWrap<guide> list = CacheData.Instance.GuideList;
-        guide info = (guide)list[id];
-        showGuide(info);
+        showGuide((guide)CacheData.Instance.GuideList[id]);
     }
 
     public void checkGuide() {

@@ -55,10 +55,9 @@ public class ItemConstants{
 	 * name指要加颜色的文字内容, quality物品品质
 	 **/
 	public static string getColorNameByQuality(string name, int quality){
-		string QColor = getQualityColor(quality);
 		// NGUI colour markup, e.g. quality 3 "Sword" gives "[00e4ff]Sword[-]". [-] restores the
 		// previous colour.
-		return "[" + QColor + "]" + name + "[-]";
+		return "[" + getQualityColor(quality) + "]" + name + "[-]";
 	}
 	/**
 	 * 物品名字根据不同价格获取的颜色不同.

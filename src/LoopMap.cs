@@ -136,7 +136,7 @@ public class LoopMap : BaseMonoBehaviour
     /// </summary>
     private static void moveBackGround(UIWidget background, float time)
     {
-        if ((Boolean)background)
+        if (background)
         {
             for (int i = 0; i < background.transform.childCount; i++)
             {

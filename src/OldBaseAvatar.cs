@@ -233,8 +233,7 @@ public class OldBaseAvatar : BaseMonoBehaviour
 			}
 		}
 		temp.Apply();
-		Sprite sprite = Sprite.Create(temp, new Rect(0f , 0f, picWidth, picHeight), new Vector2(0.5f, 0.5f));
-		return sprite;
+		return Sprite.Create(temp, new Rect(0f , 0f, picWidth, picHeight), new Vector2(0.5f, 0.5f));
 	}
 	/// <summary>
 	/// Advance the sprite animation process.

@@ -45,8 +45,7 @@ public class RecuitShowHeroItem : BaseMonoBehaviour
 
 		public void showInfo (int id)
 		{
-				hero_info info = (hero_info)Cache.HeroList [id];
-				this._info = info;
+				this._info = (hero_info)Cache.HeroList [id];
 				pan.gameObject.SetActive (false);
 				majorSign.gameObject.SetActive (false);
 				whiteLight.SetActive (false);
@@ -407,8 +406,7 @@ public class RecuitShowPanel : BaseMonoBehaviour
 								// In each entry the key is the hero id, and a value other than "1"
 								// marks the hero as newly gained.
 								bool isNew = key.Value.ToString () != "1";
-								GameObject res = hero.gameObject;
-								GameObject ui = NGUITools.AddChild (grid.gameObject, res);				
+								GameObject ui = NGUITools.AddChild (grid.gameObject, hero.gameObject);				
 								ui.SetActive (true);
 								RecuitShowHeroItem item = ui.GetComponent<RecuitShowHeroItem> ();
 								item.showInfo (id);
@@ -452,8 +450,7 @@ public class RecuitShowPanel : BaseMonoBehaviour
 								int id = Convert.ToInt32 (key.Key.ToString ());
 								bool isNew = key.Value.ToString () != "1";
 
-								GameObject res = hero.gameObject;
-								GameObject ui = NGUITools.AddChild (grid.gameObject, res);				
+								GameObject ui = NGUITools.AddChild (grid.gameObject, hero.gameObject);				
 								ui.SetActive (true);
 								RecuitShowHeroItem item = ui.GetComponent<RecuitShowHeroItem> ();
 								item.showInfo (id);

@@ -113,8 +113,7 @@ public class SettingLeaguePanel : BaseMonoBehaviour
 	
 	public void OnInfo (JsonData msg)
 	{
-		JsonData temp = msg ["data"] ["list"];
-		IDictionary idic = temp;
+		IDictionary idic = msg ["data"] ["list"];
 		IDictionaryEnumerator ide = idic.GetEnumerator ();
 		while (ide.MoveNext())
 		{

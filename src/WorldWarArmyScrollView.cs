@@ -12,13 +12,12 @@ public class WorldWarArmyScrollView : DynamicScrollView
 	public GameObject addItem(wow_troop_info wiInfo, wow_troop_multi wmInfo , int type, int maxNum = 0)
 	{
 		GameObject go;
-		GameObject prefab = itemObject;
 		// Rows go under the grid when present so it can lay them out, else straight under the
 		// scroll view.
 		if (grid) {
-			go = NGUITools.AddChild(grid.gameObject, prefab);
+			go = NGUITools.AddChild(grid.gameObject, itemObject);
 		}else {
-			go = NGUITools.AddChild(scroll.gameObject, prefab);
+			go = NGUITools.AddChild(scroll.gameObject, itemObject);
 		}
 	
 		WorldWarArmySlider item = go.GetComponent<WorldWarArmySlider>();

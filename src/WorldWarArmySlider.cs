@@ -78,9 +78,8 @@ public class WorldWarArmySlider : BaseMonoBehaviour
 		// For recruiting, the maximum comes from the troop_recruit_max_base setting and overrides
 		// maxNum.
 		if (type == 1) {
-			setting_info recruitMax = (setting_info)(Cache.SettingInfo ["troop_recruit_max_base"]);
-			int setMax = (Convert.ToInt32 (recruitMax.value));
-			_maxNum = setMax;
+			setting_info recruitMax = (setting_info)Cache.SettingInfo ["troop_recruit_max_base"];
+			_maxNum = Convert.ToInt32 (recruitMax.value);
 		}
 		showNumTxt ();
 	}

@@ -176,9 +176,9 @@ public class WorldWarData : BaseData {
 	public PosInfo getPointType(string tid)
 	{
 		string[] parts = StringUtil.Split(tid, "|");
-		float px = Convert.ToInt32(parts[0]);
-		float py = Convert.ToInt32(parts[1]);
-		return getPointType((int)px, (int)py);
+		int px = Convert.ToInt32(parts[0]);
+		int py = Convert.ToInt32(parts[1]);
+		return getPointType(px, py);
 	}
 
 	public Vector2 transformPointToArea(string tid)

@@ -459,7 +459,7 @@ public class WorldWarMap : BaseMonoBehaviour
 
             // Fraction of the march already done, which places the troop that far along the line.
             // Example: run 60 with 30 left gives 1 - 30/60 = 0.5, halfway.
-            float progress = 1f - (float)remainTime / (float)info.run_time;
+            float progress = 1f - (float)remainTime / info.run_time;
 
             Vector3 idlePos = Vector3.Lerp(pList[0], pList[pList.Count - 1], progress);
 
@@ -509,8 +509,7 @@ public class WorldWarMap : BaseMonoBehaviour
     private Vector3 changePos(float vx, float vy)
     {
         Camera uicam = NGUITools.FindCameraForLayer(this.gameObject.layer);
-        Vector3 pos = uicam.WorldToScreenPoint(new Vector3(vx , vy));
-        return pos;
+        return uicam.WorldToScreenPoint(new Vector3(vx , vy));
     }
 
     private void OnDragEnd(GameObject go)
@@ -646,7 +645,7 @@ public class WorldWarMap : BaseMonoBehaviour
             GameObject go = NGUITools.AddChild(group, floorPrefab.gameObject);
             go.SetActive(true);
             go.transform.localPosition = new Vector3(floorWidth * j + (i % 2) * gapWidth, -i * gapHeight, 0);
-            go.name = System.Convert.ToString(px + "|" + py);
+            go.name = px + "|" + py;
             // floorList is keyed by tile name, and recycling in checkMap renames and re-keys these
             // same objects instead of creating new ones.
             floorList.Add(go.name, go.transform);

@@ -11,11 +11,10 @@ public class WorldWarRankScrollView : DynamicScrollView {
     /// </summary>
     public GameObject addItem() {
         GameObject obj;
-        GameObject gameObj = itemObject;
         if (grid) {
-            obj = NGUITools.AddChild(grid.gameObject, gameObj);
+            obj = NGUITools.AddChild(grid.gameObject, itemObject);
         } else {
-            obj = NGUITools.AddChild(scroll.gameObject, gameObj);
+            obj = NGUITools.AddChild(scroll.gameObject, itemObject);
         }
         WorldWarRankItem item = obj.GetComponent<WorldWarRankItem>();
         item.show();
