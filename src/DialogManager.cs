@@ -50,10 +50,10 @@ public class DialogManager : UnitySingleton<DialogManager>
         }
 	}
 	/// <summary>
-	/// Type 0 shows ok and cancel; any other type shows only yes. Null or empty entries in btnTxt
+	/// YESNO shows ok and cancel; any other type shows only yes. Null or empty entries in btnTxt
 	/// keep the localized default label.
 	/// </summary>
-	public void show(string titleStr, string contextStr,DialogCallback callBack=null,short type=0,string[] btnTxt=null)
+	public void show(string titleStr, string contextStr,DialogCallback callBack=null,short type=DialogCount.YESNO,string[] btnTxt=null)
 	{
         // Any failure while filling the dialog is swallowed and leaves it in whatever state it
         // reached.
@@ -65,15 +65,15 @@ public class DialogManager : UnitySingleton<DialogManager>
 		title.text=titleStr;
 		context.text=contextStr;
 		dialogCallback=callBack;
-		okBtn.gameObject.SetActive(type==0);    
-		cancelBtn.gameObject.SetActive(type==0);    
-		yesBtn.gameObject.SetActive(type!=0);
+		okBtn.gameObject.SetActive(type==DialogCount.YESNO);    
+		cancelBtn.gameObject.SetActive(type==DialogCount.YESNO);    
+		yesBtn.gameObject.SetActive(type!=DialogCount.YESNO);
         okTxt.text = Manager.Language.GetString("BtnEnsure");
         yesTxt.text = Manager.Language.GetString("BtnEnsure");
         cancelTxt.text = Manager.Language.GetString("BtnCancel");
 		if (btnTxt != null)
         {
-			if (type == 0)
+			if (type == DialogCount.YESNO)
             {
 				if (btnTxt.Length >= 1 && btnTxt[0] != null && btnTxt[0] != "")
 					okTxt.text = btnTxt[0];

@@ -149,17 +149,17 @@ public class OldBaseAvatar : BaseMonoBehaviour
 			return;
 		}
 		// Frame size comes from the sheet, e.g. a 204x272 texture gives 68x68 frames.
-		picWidth = texture2d.width / 3;
-		picHeight = texture2d.height / 4;
+		picWidth = texture2d.width / colCount;
+		picHeight = texture2d.height / rowCount;
 
 		UI2DSprite uiSprite= GetComponent<UI2DSprite>();
 		uiSprite.width = picWidth;
 		uiSprite.height = picHeight;
 		
-		frames = new Sprite[12];
-		down = new Sprite[3];
-		left = new Sprite[3];
-		up = new Sprite[3];
+		frames = new Sprite[rowCount * colCount];
+		down = new Sprite[colCount];
+		left = new Sprite[colCount];
+		up = new Sprite[colCount];
 		Sprite[] sp = (Sprite[])cache[picName];
 		int i = 0;
 		// Frames are numbered row by row, so frame i sits at column i % 3, row i / 3. Cached

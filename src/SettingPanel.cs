@@ -209,7 +209,7 @@ public class SettingPanel : BaseMonoBehaviour
 				if(yes){				
 					setLougoutPanel.SetActive(true);
 				}
-			},0);
+			},DialogManager.DialogCount.YESNO);
 		}else if(bindFaceBookBtn == go){
 			Manager.BindAccount("1");
 		}else if(bindGoogleBtn == go){

@@ -48,8 +48,8 @@ public class WorldFloor : BaseMonoBehaviour {
 		}
 
 		int posType = Convert.ToInt32 (pos.type);
-		// Type values below 4 are plain terrain with nothing spawned on top.
-		if (posType < 4) {
+		// Types below TILE_FOOD are plain terrain with nothing spawned on top.
+		if (posType < WorldWarData.TILE_FOOD) {
 			floorSp.spriteName = "map" + pos.type;
 
 		}else if(posType == WorldWarData.TILE_CASTLE){

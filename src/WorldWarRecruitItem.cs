@@ -32,7 +32,7 @@ public class WorldWarRecruitItem : BaseMonoBehaviour {
                     data["data"] = string.Format("{0}:{1}", slider.wi_info.level, slider.num);
                     Socket.Send(CMD.WorldWar_dismiss, data, null);
                 }
-            }, 0, null);
+            }, DialogManager.DialogCount.YESNO, null);
         }
     }
     /// <summary>
