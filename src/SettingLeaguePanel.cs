@@ -131,7 +131,7 @@ public class SettingLeaguePanel : BaseMonoBehaviour
 		Dialog.show (Manager.Language.GetString ("DialogDefaultTitle"), Manager.Language.GetString ("SettingLeaguePanel.OnChangeLeague.Dialog"), delegate(bool yes) {
 			if (yes) {
 				if(!BralezaSDK.isLogin){
-					UnityEngine.SceneManagement.SceneManager.LoadScene("Login");
+					UnityEngine.SceneManagement.SceneManager.LoadScene(GlobalTools.LoginStage);
 				}else{
 					Manager.logout ();
 				}

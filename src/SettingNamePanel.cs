@@ -82,7 +82,7 @@ public class SettingNamePanel : BaseMonoBehaviour
 		Dialog.show (Manager.Language.GetString ("DialogDefaultTitle"), Manager.Language.GetString ("SettingNamePanel.onRename.Dialog"), delegate(bool yes) {
 			if (yes) {
 				if(!BralezaSDK.isLogin){
-					UnityEngine.SceneManagement.SceneManager.LoadScene("Login");
+					UnityEngine.SceneManagement.SceneManager.LoadScene(GlobalTools.LoginStage);
 				}else{
 					Manager.logout ();
 				}

@@ -104,7 +104,7 @@ public class SettingPanel : BaseMonoBehaviour
 	{
 		int value = musicBtn.value?1:0;
 		SoundManager.MuteMusic (!(value == 1));
-		PlayerPrefsUtility.SetInt("UserInfo.txt?tag=music",value);
+		PlayerPrefsUtility.SetInt(GlobalTools.MuteMusic,value);
 	}
 	
 	/// <summary>
@@ -114,7 +114,7 @@ public class SettingPanel : BaseMonoBehaviour
 	{
 		int value = voiceBtn.value?1:0;
 		SoundManager.MuteSFX (!(value == 1));
-		PlayerPrefsUtility.SetInt("UserInfo.txt?tag=sfx",value);
+		PlayerPrefsUtility.SetInt(GlobalTools.MuteSFX,value);
 	}
 	
 	/// <summary>
@@ -128,15 +128,15 @@ public class SettingPanel : BaseMonoBehaviour
 		} else {
 			main.adventrue.openScreen ();
 		}
-		PlayerPrefsUtility.SetInt("UserInfo.txt?tag=screenmsg",value);
+		PlayerPrefsUtility.SetInt(GlobalTools.ScreenMsg,value);
 	}
 
 	public void OnEnable ()
 	{
-		int music = PlayerPrefsUtility.HasKey("UserInfo.txt?tag=music")?PlayerPrefsUtility.GetInt("UserInfo.txt?tag=music"):1;
-		int sfx = PlayerPrefsUtility.HasKey("UserInfo.txt?tag=sfx")?PlayerPrefsUtility.GetInt("UserInfo.txt?tag=sfx"):1;
-		int screenmsg = PlayerPrefsUtility.HasKey("UserInfo.txt?tag=screenmsg")?PlayerPrefsUtility.GetInt("UserInfo.txt?tag=screenmsg"):1;
-		int tuisong = PlayerPrefsUtility.HasKey("UserInfo.txt?tag=tuisong")?PlayerPrefsUtility.GetInt("UserInfo.txt?tag=tuisong"):1;
+		int music = PlayerPrefsUtility.HasKey(GlobalTools.MuteMusic)?PlayerPrefsUtility.GetInt(GlobalTools.MuteMusic):1;
+		int sfx = PlayerPrefsUtility.HasKey(GlobalTools.MuteSFX)?PlayerPrefsUtility.GetInt(GlobalTools.MuteSFX):1;
+		int screenmsg = PlayerPrefsUtility.HasKey(GlobalTools.ScreenMsg)?PlayerPrefsUtility.GetInt(GlobalTools.ScreenMsg):1;
+		int tuisong = PlayerPrefsUtility.HasKey(GlobalTools.Tuisong)?PlayerPrefsUtility.GetInt(GlobalTools.Tuisong):1;
 		musicBtn.value = music == 1;
 		voiceBtn.value = sfx == 1;
 		screenBtn.value = screenmsg == 1;
@@ -162,7 +162,7 @@ public class SettingPanel : BaseMonoBehaviour
 		{
 			//退出游戏
 			if(!BralezaSDK.isLogin){
-			 	SceneManager.LoadScene("Login");
+			 	SceneManager.LoadScene(GlobalTools.LoginStage);
 			}else{
 				Manager.logout ();
 			}
@@ -216,13 +216,13 @@ public class SettingPanel : BaseMonoBehaviour
 			Manager.BindAccount("2");
 		}else if(googleLogoutBtn == go || faceBookLogoutBtn == go){
 			if(!BralezaSDK.isLogin){
-			 	SceneManager.LoadScene("Login");
+			 	SceneManager.LoadScene(GlobalTools.LoginStage);
 			}else{
 				Manager.logout ();
 			}
 		}else if(tuisongBtn.gameObject == go){
 			int value = tuisongBtn.value?1:0;
-			PlayerPrefsUtility.SetInt("UserInfo.txt?tag=tuisong",value);
+			PlayerPrefsUtility.SetInt(GlobalTools.Tuisong,value);
 			Manager.pushOperation(tuisongBtn.value);
 		}
 	}
