@@ -108,7 +108,7 @@ public class GuideManager : BaseMonoBehaviour {
         }
         checkShowGuide = false;
         // Step state is set even when main.canShowGuide() keeps the panel hidden.
-        base.gameObject.SetActive(main.canShowGuide());
+        gameObject.SetActive(main.canShowGuide());
         // Type 3 hides the mask, so BlackClick cannot fire for that step.
         black.SetActive(info.type != 3);
         if (string.IsNullOrEmpty(info.movie)) {
@@ -275,7 +275,7 @@ public class GuideManager : BaseMonoBehaviour {
             target.SetActive(false);
             Destroy(target);
         }
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 
     /// <summary> 按钮被点击 </summary>
@@ -291,7 +291,7 @@ public class GuideManager : BaseMonoBehaviour {
         }
         target.SetActive(false);
         Destroy(target);
-        base.gameObject.SetActive(false);
+        gameObject.SetActive(false);
         delayCheck();
     }
 
@@ -360,7 +360,7 @@ public class GuideManager : BaseMonoBehaviour {
         if (Data.mystery.isGuide) {
             Debuger.Log("[Mystery Guide]");
             if (target == null) {
-                base.gameObject.SetActive(false);
+                gameObject.SetActive(false);
             }
             return;
         }
@@ -371,7 +371,7 @@ public class GuideManager : BaseMonoBehaviour {
         // next_id 0 ends the chain.
         if (nowGuide.next_id == 0) {  //没有下一步
             isGuide = false;
-            base.gameObject.SetActive(false);
+            gameObject.SetActive(false);
             Debuger.Log("[Guide Over]");
             return;
         }
