@@ -916,9 +916,9 @@ public class WorldWarMap : BaseMonoBehaviour
                 float length = newVector.magnitude;
                 if (length > 0.001f)
                 {
-                    // Converts the slope to degrees. Atan covers only half a
-                    // turn, so the sign of dx picks the side. Slerp by 8 * deltaTime eases the
-                    // arrow toward that angle rather than snapping.
+                    // Converts the slope to degrees. Atan covers only half a turn, so the sign of
+                    // dx picks the side. Slerp by 8 * deltaTime eases the arrow toward that angle
+                    // rather than snapping.
                     float c_angle = (Mathf.Rad2Deg * Mathf.Atan((selfTran.position.y - cityArrow.position.y) / (selfTran.position.x - cityArrow.position.x)));
                     c_angle = selfTran.position.x - cityArrow.position.x < 0 ? c_angle - 90 : c_angle + 90;
                     cityArrow.localRotation = Quaternion.Slerp(cityArrow.localRotation, Quaternion.Euler(0, 0, c_angle + 90), Mathf.Clamp01((8 * Time.deltaTime)));
